@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class PandoraPrefab : MonoBehaviour {
+
+	public float nextPrefabTimeInterval = 5.0f;
+	public float destroy_after = 50.0f;
+	
+	private GameObject m_SelfDestory_Obj;
+	
+	void Start () 
+	{
+		if(m_SelfDestory_Obj == null)
+		{
+			m_SelfDestory_Obj = this.gameObject;
+		}
+		
+		// A zero repeat rate runs once; the call cancels itself anyway, so the object is destroyed
+		// destroy_after seconds after Start.
+		InvokeRepeating ("selfDestroy", this.destroy_after, 0);
+	}
+	
+	private void selfDestroy()
+	{
+		CancelInvoke ("selfDestroy");
+		if(m_SelfDestory_Obj != null)
+		{
+			Destroy (m_SelfDestory_Obj);
+		}
+		else
+		{
+			Destroy (this);
+		}
+	}
+}
