@@ -295,7 +295,7 @@ public class ObjectCreator : MonoBehaviour {
 						
 			// Tunnel level change swaps the hill type for the current theme; themes other than
 			// these two keep type 0.
-			if(mPlayerData.gameTheme == PlayerData.Game_Theme.Theme_Pandora)
+			if(mPlayerData.gameTheme == PlayerData.Game_Theme.Theme_Pandora_Mountains)
 			{
 				pillarType = 0;
 				if(mPlayerData.addTunnelOnLevelChange == true)
@@ -544,7 +544,7 @@ public class ObjectCreator : MonoBehaviour {
 		bool beginnerLevelBool = true;
 		
 		
-		if(mPlayerData.gameTheme == PlayerData.Game_Theme.Theme_Pandora)
+		if(mPlayerData.gameTheme == PlayerData.Game_Theme.Theme_Pandora_Mountains)
 		{
 			// Priority per theme is tunnel, then power-up sets, then difficulty sets, then the
 			// plain set; tunnel and difficulty flags are consumed here.

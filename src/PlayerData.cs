@@ -96,6 +96,8 @@ public class PlayerData
 	public float defaultMusicVolume = 0.05f;
 	public float defaultSoundVolume = 0.4f;
 	
+	// showTutorial holds these values: 0 while the tutorial runs, 1 once it has ended.
+	public enum Show_Tutorial{Tutorial, No_Tutorial};
 	public int showTutorial = 1;
 	//====================
 	const string PLANE_SELECTED_TYPE = "PlaneSelected";

@@ -111,7 +111,7 @@ public class ToonPlane : MonoBehaviour
             startWaterFallMountain.SetActive(true);
             pandora_waterfall.SetActive(false);
             pillar_waterfall.SetActive(false);
-            if(mPlayerData.gameTheme  ==  GameTheme.Pandora)
+            if(mPlayerData.gameTheme  ==  PlayerData.Game_Theme.Theme_Pandora_Mountains)
             	pandora_waterfall.SetActive(true);
             else
             	pillar_waterfall.SetActive(true);
@@ -330,6 +330,13 @@ public class ToonPlane : MonoBehaviour
         if(mPlayerData.safeMarginAfterPowerEnds > 0)
         {
             mPlayerData.safeMarginAfterPowerEnds -= 5 * Time.deltaTime;
+        }
+        
+        // A picked-up power runs down with the game time that passes while flying; at 0 it is
+        // switched off above.
+        if(mPlayerData.powerRemainingTimer > 0)
+        {
+            mPlayerData.powerRemainingTimer -= Time.deltaTime;
         }
         
         // Resets to 0, so any overshoot past 100 is dropped and the counter does not carry over.
