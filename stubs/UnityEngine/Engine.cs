@@ -26,6 +26,9 @@ namespace UnityEngine
 		/// <summary>Runs when the host starts a fresh scene, so plug-in stand-ins can clear their state.</summary>
 		public static event Action onReset;
 
+		/// <summary>Host: every object of the scene, active or not, in the order made.</summary>
+		public static GameObject[] Objects() { return objects.ToArray(); }
+
 		/// <summary>A fresh, empty scene with time, input and physics reset.</summary>
 		public static void Reset()
 		{
