@@ -33,11 +33,11 @@ static class RaceScene
 		follow.mTargetToFollow = player.transform;
 		follow.distance = 10f;
 		follow.height = 3f;
-		GameObject zoomCamera = Obj("animCamera1", root, active: false);
+		GameObject zoomCamera = Obj("animCamera1", root, tag: "MainCamera", active: false);
 		CameraZoomFollowUp zoom = zoomCamera.AddComponent<CameraZoomFollowUp>();
 		zoom.m_Camera_SelfPointer = zoomCamera.AddComponent<Camera>();
 		zoom.mTargetToFollow = player.transform;
-		GameObject sideCamera = Obj("animCamera2", root, active: false);
+		GameObject sideCamera = Obj("animCamera2", root, tag: "MainCamera", active: false);
 
 		GamePathAnimationManager paths = Obj("PathAnimManager", root, tag: "PathAnimManager").AddComponent<GamePathAnimationManager>();
 		paths.pandoraPathAnimatorList = new GameObject[] { PathAnimator("pandoraPathAnimator", templates, player) };

@@ -11,7 +11,8 @@ namespace UnityEngine
 	public static class Engine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly HashSet<MethodInfo> takesArgument = new HashSet<MethodInfo>();
 
 		class Pending { public MonoBehaviour target; public string method; public float due; public float repeat; public bool cancelled; }
 		class Routine { public MonoBehaviour owner; public IEnumerator body; public float resumeAt; public int afterFrame; public bool done; }
@@ -53,14 +54,16 @@ namespace UnityEngine
 			Input.BeginFrame();
 			RunStarts();
 			Physics.Step();
-			Broadcast("Update");
+			// Scripts made during this frame start in the next, so one list serves the frame.
+			List<Component> all = AllComponents();
+			Broadcast(all, "Update");
 			RunInvokes();
 			RunRoutines();
-			Broadcast("LateUpdate");
-			foreach(Component c in AllComponents())
+			Broadcast(all, "LateUpdate");
+			foreach(Component c in all)
 				if(!(c is MonoBehaviour) && !c.destroyed && c.gameObject.activeInHierarchy)
 					c.EngineUpdate();
-			Broadcast("OnGUI");
+			Broadcast(all, "OnGUI");
 			RunDestroys();
 			Input.EndFrame();
 		}
@@ -109,16 +112,18 @@ namespace UnityEngine
 				}
 		}
 
-		static void Broadcast(string message)
+		static void Broadcast(List<Component> all, string message)
 		{
-			foreach(MonoBehaviour b in Behaviours())
-				if(b.started && Live(b))
+			foreach(Component c in all) {
+				MonoBehaviour b = c as MonoBehaviour;
+				if(b != null && b.started && Live(b))
 					Call(b, message, null);
+			}
 		}
 
 		static MethodInfo Find(Type type, string name)
 		{
-			string key = type.FullName + ":" + name;
+			(Type, string) key = (type, name);
 			MethodInfo found;
 			if(methods.TryGetValue(key, out found))
 				return found;
@@ -126,6 +131,8 @@ namespace UnityEngine
 				foreach(MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if(m.Name == name && m.GetParameters().Length <= 1) {
 						found = m;
+						if(m.GetParameters().Length == 1)
+							takesArgument.Add(m);
 						break;
 					}
 			methods[key] = found;
@@ -140,7 +147,7 @@ namespace UnityEngine
 			if(m == null)
 				return;
 			try {
-				object result = m.Invoke(target, m.GetParameters().Length == 1 ? new object[] { arg } : null);
+				object result = m.Invoke(target, takesArgument.Contains(m) ? new object[] { arg } : null);
 				if(result is IEnumerator && target is MonoBehaviour)
 					StartCoroutine((MonoBehaviour)target, (IEnumerator)result);
 			}
