@@ -19,6 +19,8 @@ public static class Program
 			AnimationTestScene.Build();
 		else
 			GameScene.Build();
+		// The scene's first frames, so that its scripts have started before the first command.
+		Commands.Wait(0.1f);
 		Console.WriteLine("Ready (" + Application.platform + "); saved progress: " + PlayerPrefs.path);
 
 		string line;
