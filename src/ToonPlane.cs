@@ -609,10 +609,11 @@ public class ToonPlane : MonoBehaviour
             // index; otherwise the pickup is used up with no effect.
             if( parentObj != null && parentObj.GetComponent<MyPrefab>().autoPathAnimIndex >= 0)
             {
+                // Activated first: PowerActivated resets the time scale, which the path then sets.
+                mPlayerData.PowerActivated(PlayerData.Player_Power.Power_AutoPilot);
                 GameObject.FindGameObjectWithTag("PathAnimManager").
                 	GetComponent<GamePathAnimationManager>().PlayAnimationIfMatched(
                 				parentObj, m_Player.transform.position, m_PlayerSpeed);
-                mPlayerData.PowerActivated(PlayerData.Player_Power.Power_AutoPilot);
             	mPlaneData.ActivatePowerEffect(PlayerData.Player_Power.Power_AutoPilot);
             }
         }

@@ -30,6 +30,12 @@ public abstract class Game : IDisposable
 		Application.platform = platform;
 	}
 
+	protected static void Save(string key, int value)
+	{
+		PlayerPrefs.SetInt(key, value);
+		PlayerPrefs.Save();
+	}
+
 	protected void Start(RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
 	{
 		Fresh(platform);
@@ -58,6 +64,20 @@ public abstract class Game : IDisposable
 		Assert.True(Active("sceneFly"));
 		Run("wait 2.2");
 		Assert.True(Plane.mStartFly);
+	}
+
+	/// <summary>A course piece from Resources placed ahead of the plane, beside the course.</summary>
+	protected static GameObject Ahead(string resource, float x, float dz)
+	{
+		Vector3 at = Obj("player").transform.position + new Vector3(x, 0, dz);
+		GameObject piece = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(resource), at, Quaternion.identity);
+		piece.SetActive(true);
+		return piece;
+	}
+
+	protected static int Count(string name)
+	{
+		return System.Array.FindAll(Engine.Objects(), go => go.name == name && go.activeInHierarchy).Length;
 	}
 
 	public void Dispose()

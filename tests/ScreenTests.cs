@@ -4,12 +4,6 @@ using Xunit;
 /// <summary>The screens: start, main screen, plane menu, free gifts, score board, saved progress.</summary>
 public class ScreenTests : Game
 {
-	static void Save(string key, int value)
-	{
-		PlayerPrefs.SetInt(key, value);
-		PlayerPrefs.Save();
-	}
-
 	[Fact]
 	public void StartShowsTheSelectedPlaneWithMusicOrAPendingScore()
 	{

@@ -257,6 +257,7 @@ namespace UnityEngine
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
 			GameObject copy = CloneObject(source, map, pairs);
+			copy.name = source.name + "(Clone)";
 			Func<object, object> remap = value => Remap(value, map);
 			foreach(KeyValuePair<Component, Component> pair in pairs) {
 				if(pair.Key is Transform)
