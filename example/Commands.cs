@@ -117,7 +117,7 @@ public static class Commands
 		return null;
 	}
 
-	/// <summary>The object's active state, world position, label text and sound.</summary>
+	/// <summary>The object's active state, world position, label text, playing clips and sound.</summary>
 	public static string Show(string path)
 	{
 		GameObject go = Find(path);
@@ -127,6 +127,11 @@ public static class Commands
 		UILabel label = go.GetComponent<UILabel>();
 		if(label != null)
 			text += ", text \"" + label.text + "\"";
+		Animation animation = go.GetComponent<Animation>();
+		if(animation != null)
+			foreach(AnimationState state in animation)
+				if(state.enabled)
+					text += ", playing clip " + state.name + " at speed " + state.speed.ToString("0.###", CultureInfo.InvariantCulture);
 		AudioSource sound = go.GetComponent<AudioSource>();
 		if(sound != null && sound.clip != null)
 			text += ", sound " + sound.clip.name + (sound.isPlaying ? " playing" : " not playing");
