@@ -279,6 +279,13 @@ public class RaceTests : Game
 		Assert.False(Active("animCamera1"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(PlayerData.Player_Power.Power_None, Data.playerPower);
+
+		GameObject noPath = Ahead("p_Pandora_Set/AutoPilot/p_auto_1", 0, -45);
+		noPath.GetComponent<MyPrefab>().autoPathAnimIndex = -1;
+		Run("wait 0.6");
+		Assert.True(noPath.transform.Find("powerAutoPilot") == null);
+		Assert.Equal(PlayerData.Player_Power.Power_None, Data.playerPower);
+		Assert.Equal(0, Count("pandoraPathAnimator(Clone)"));
 	}
 
 	[Fact]
