@@ -28,8 +28,15 @@ public static class Program
 			if(line.Trim().Length == 0 || line.TrimStart().StartsWith("#"))
 				continue;
 			Console.WriteLine("> " + line.Trim());
-			if(!Commands.Run(line))
-				Console.WriteLine("unknown command: " + line.Trim());
+			bool known;
+			try {
+				known = Commands.Run(line);
+			}
+			catch(Exception e) when(e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) {
+				known = false;
+			}
+			if(!known)
+				Console.WriteLine("not understood: " + line.Trim());
 		}
 		PlayerPrefs.Save();
 		return 0;

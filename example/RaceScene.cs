@@ -89,7 +89,6 @@ static class RaceScene
 		Box(player, 2, 1, 3, true);
 		Rigidbody body = player.AddComponent<Rigidbody>();
 		body.isKinematic = true;
-		body.useGravity = false;
 		player.AddComponent<PlaneNormalCollider>();
 		player.AddComponent<CoinCollector>();
 		player.AddComponent<AnimationCollider>();
@@ -126,7 +125,6 @@ static class RaceScene
 
 		plane.m_BulletPrefab = Obj("bullet", templates, active: false);
 		Rigidbody bulletBody = plane.m_BulletPrefab.AddComponent<Rigidbody>();
-		bulletBody.useGravity = false;
 		Box(plane.m_BulletPrefab, 0.5f, 0.5f, 1f, false);
 		BulletScript bullet = plane.m_BulletPrefab.AddComponent<BulletScript>();
 		bullet.myRigidbody = bulletBody;
@@ -142,7 +140,7 @@ static class RaceScene
 		plane.m_PlaneCrashExpolsionEffect = Effect("crashExplosion", templates, 4f);
 		plane.m_PlaneCrashExpolsionEffect.AddComponent<RockExplosion>();
 		for(int i = 1; i <= 4; i++)
-			Obj("rock" + i, plane.m_PlaneCrashExpolsionEffect).AddComponent<Rigidbody>().useGravity = false;
+			Obj("rock" + i, plane.m_PlaneCrashExpolsionEffect).AddComponent<Rigidbody>();
 		return player;
 	}
 

@@ -46,8 +46,6 @@ public class CameraPathBezierAnimator : MonoBehaviour
 	float travelled;
 	bool playing;
 
-	public bool isPlaying { get { return playing; } }
-
 	Vector3 PointAt(float t)
 	{
 		Vector3[] p = new Vector3[controlPoints.Length];
@@ -96,7 +94,6 @@ public class CameraPathBezierAnimator : MonoBehaviour
 	}
 
 	public void Play() { playing = true; }
-	public void Stop() { playing = false; }
 
 	void Update()
 	{

@@ -446,11 +446,6 @@ namespace UnityEngine
 			invokes.RemoveAll(p => p.cancelled);
 		}
 
-		internal static bool IsInvoking(MonoBehaviour target, string method)
-		{
-			return invokes.Exists(p => p.target == (object)target && p.method == method && !p.cancelled);
-		}
-
 		static void RunInvokes()
 		{
 			foreach(Pending p in invokes.ToArray()) {

@@ -37,7 +37,6 @@ namespace UnityEngine
 		public float time;
 		public bool enabled;
 		internal readonly List<Transform> mixingTransforms = new List<Transform>();
-		public float length { get { return clip.length; } }
 		public void AddMixingTransform(Transform mix) { mixingTransforms.Add(mix); }
 		public void AddMixingTransform(Transform mix, bool recursive) { mixingTransforms.Add(mix); }
 
@@ -92,8 +91,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void Stop() { foreach(AnimationState s in states) s.enabled = false; }
-		public bool isPlaying { get { return states.Exists(s => s.enabled); } }
 		public bool IsPlaying(string name)
 		{
 			AnimationState s = this[name];
@@ -149,7 +146,7 @@ namespace UnityEngine
 		public float pitch = 1f;
 		public bool loop;
 		public bool playOnAwake = true;
-		public float time;
+		float time;
 		bool playing;
 		bool paused;
 
@@ -189,8 +186,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f;
-
 		/// <summary>The first active camera tagged MainCamera.</summary>
 		public static Camera main {
 			get {

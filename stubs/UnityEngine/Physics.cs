@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
 	public struct LayerMask
 	{
 		public int value;
@@ -72,24 +70,14 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1f;
 		public bool isKinematic;
-		public bool useGravity = true;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
+		/// <summary>A force on a body of mass 1 over one physics step.</summary>
+		public void AddForce(Vector3 force)
 		{
-			if(isKinematic)
-				return;
-			if(mode == ForceMode.Force)
-				velocity += force / mass * Time.fixedDeltaTime;
-			else if(mode == ForceMode.Acceleration)
+			if(!isKinematic)
 				velocity += force * Time.fixedDeltaTime;
-			else if(mode == ForceMode.Impulse)
-				velocity += force / mass;
-			else
-				velocity += force;
 		}
 
 		/// <summary>Pushes away from the point, weaker with distance, nothing beyond the radius.</summary>
@@ -109,8 +97,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; private set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 		internal Collision(Collider other) { collider = other; }
 	}
 
@@ -119,7 +105,6 @@ namespace UnityEngine
 		public Collider collider;
 		public Vector3 point;
 		public float distance;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics

@@ -63,14 +63,11 @@ namespace UnityEngine
 		internal static Vector2? guiClick;
 
 		public static Vector3 acceleration;
-		public static Vector3 mousePosition;
 
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
 		public static int touchCount { get { return currentTouches.Length; } }
-		public static Touch[] touches { get { return (Touch[])currentTouches.Clone(); } }
 		public static Touch GetTouch(int index) { return currentTouches[index]; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && guiClick.HasValue; }
 
 		/// <summary>Host: the key is down during the next frame.</summary>
 		public static void PressKey(KeyCode key) { pendingKeys.Add(key); }
@@ -91,7 +88,6 @@ namespace UnityEngine
 			pendingClick = null;
 			guiClick = null;
 			acceleration = Vector3.zero;
-			mousePosition = Vector3.zero;
 		}
 
 		internal static void BeginFrame()
@@ -102,8 +98,6 @@ namespace UnityEngine
 			currentTouches = pendingTouches.Count > 0 ? pendingTouches.Dequeue() : new Touch[0];
 			guiClick = pendingClick;
 			pendingClick = null;
-			if(guiClick.HasValue)
-				mousePosition = new Vector3(guiClick.Value.x, Screen.height - guiClick.Value.y, 0f);
 		}
 
 		internal static void EndFrame()
@@ -185,23 +179,21 @@ namespace UnityEngine
 			}
 		}
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue)
+		/// <summary>0 for a missing key.</summary>
+		public static int GetInt(string key)
 		{
 			string v;
 			int i;
-			return Values.TryGetValue(key, out v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : defaultValue;
+			return Values.TryGetValue(key, out v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : 0;
 		}
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue)
+		public static float GetFloat(string key)
 		{
 			string v;
 			float f;
-			return Values.TryGetValue(key, out v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : defaultValue;
+			return Values.TryGetValue(key, out v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : 0f;
 		}
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(CultureInfo.InvariantCulture); }
 		public static void SetFloat(string key, float value) { Values[key] = value.ToString("R", CultureInfo.InvariantCulture); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
 		public static void Save()
 		{
@@ -233,8 +225,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
 	/// <summary>The phone: a plain stand-in whose objects print each method called on them.</summary>
