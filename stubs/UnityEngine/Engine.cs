@@ -147,9 +147,7 @@ namespace UnityEngine
 			if(m == null)
 				return;
 			try {
-				object result = m.Invoke(target, takesArgument.Contains(m) ? new object[] { arg } : null);
-				if(result is IEnumerator && target is MonoBehaviour)
-					StartCoroutine((MonoBehaviour)target, (IEnumerator)result);
+				m.Invoke(target, takesArgument.Contains(m) ? new object[] { arg } : null);
 			}
 			catch(TargetInvocationException e) {
 				Exception inner = e.InnerException ?? e;

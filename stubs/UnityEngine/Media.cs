@@ -20,7 +20,6 @@ namespace UnityEngine
 		public float length;
 		public WrapMode wrapMode;
 		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
-		public AnimationClip() { }
 		/// <summary>Host: a named clip of a length in seconds.</summary>
 		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
 		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
@@ -203,7 +202,6 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public Texture() { }
 		/// <summary>Host: a blank placeholder texture.</summary>
 		public Texture(string name) { this.name = name; }
 	}
