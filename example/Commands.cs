@@ -117,7 +117,7 @@ public static class Commands
 		return null;
 	}
 
-	/// <summary>The object's active state, world position, label text, playing clips and sound.</summary>
+	/// <summary>The object's active state, world position, label text, playing clips, and sound with its volume.</summary>
 	public static string Show(string path)
 	{
 		GameObject go = Find(path);
@@ -134,7 +134,7 @@ public static class Commands
 					text += ", playing clip " + state.name + " at speed " + state.speed.ToString("0.###", CultureInfo.InvariantCulture);
 		AudioSource sound = go.GetComponent<AudioSource>();
 		if(sound != null && sound.clip != null)
-			text += ", sound " + sound.clip.name + (sound.isPlaying ? " playing" : " not playing");
+			text += ", sound " + sound.clip.name + (sound.isPlaying ? " playing" : " not playing") + " at volume " + sound.volume.ToString("0.###", CultureInfo.InvariantCulture);
 		return text;
 	}
 }

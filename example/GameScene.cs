@@ -11,6 +11,7 @@ public static class GameScene
 		GameObject managerObject = Obj("GameSceneManager", null, tag: "GameSceneManager");
 		GameSceneManager manager = managerObject.AddComponent<GameSceneManager>();
 		manager.backgroundMusic = Sound(Obj("backgroundMusic", managerObject), "menu_music", 60f, false, true);
+		manager.backgroundMusic.gameObject.AddComponent<VolumeSetter>().useSoundVolume = false;
 		manager.sceneMainScreen = MainScreenScene.Build();
 		manager.sceneFly = RaceScene.Build();
 		managerObject.SetActive(true);

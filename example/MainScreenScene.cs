@@ -9,7 +9,9 @@ static class MainScreenScene
 	{
 		GameObject window = Obj("loadingWindow", parent, active: false);
 		loadingFbx = Obj("loadingFbx", window);
-		Clips(loadingFbx, 2f, "Take 001");
+		Animation clip = Clips(loadingFbx, 2f, "Take 001");
+		clip.playAutomatically = true;
+		clip["Take 001"].wrapMode = WrapMode.Loop;
 		GameObject image = Obj("loadingImage", window);
 		Art(image);
 		ImageLooper looper = image.AddComponent<ImageLooper>();

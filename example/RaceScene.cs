@@ -48,7 +48,8 @@ static class RaceScene
 
 		BuildGUI(root);
 
-		// The intro: a camera path whose end starts the flight, with the intro clip's end event.
+		// The intro: a camera path whose end starts the flight, with the intro clip's end event
+		// placed just before the path ends, while the intro is still on.
 		GameObject intro = Obj("startCameraAnimation", root, active: false);
 		CameraPathBezierAnimator introPath = intro.AddComponent<CameraPathBezierAnimator>();
 		introPath.animationObject = Obj("introCamera", intro).transform;
@@ -57,7 +58,7 @@ static class RaceScene
 		introPath.pathSpeed = 33f;
 		Animation introClip = Clips(intro, 2f, "intro");
 		introClip.playAutomatically = true;
-		introClip["intro"].clip.AddEvent(new AnimationEvent { time = 2f, functionName = "start_camera_anim_ends" });
+		introClip["intro"].clip.AddEvent(new AnimationEvent { time = 1.9f, functionName = "start_camera_anim_ends" });
 		intro.AddComponent<CameraCallbacks>();
 		plane.startCameraAnimation = intro;
 
@@ -185,6 +186,7 @@ static class RaceScene
 		audio.startMusicIntro = Obj("startMusicIntro", templates, active: false);
 		Sound(audio.startMusicIntro, "intro", 3f, true);
 		audio.backgroundMusicTrack = Sound(Obj("backgroundMusicTrack", audio.gameObject), "race_music", 60f, false, true);
+		audio.backgroundMusicTrack.gameObject.AddComponent<VolumeSetter>().useSoundVolume = false;
 		audio.planeEngineSound = Sound(Obj("planeEngineSound", audio.gameObject), "engine", 5f, false, true);
 		audio.planeDownUpSound = Sound(Obj("planeDownUpSound", audio.gameObject), "up_down", 0.8f);
 		audio.coinPickOnAutoPilot = Sound(Obj("coinPickOnAutoPilot", audio.gameObject), "coin_auto", 0.3f);

@@ -8,9 +8,14 @@ class AnimateTiledTexture : MonoBehaviour
 	public int rows = 2;
 	public float framesPerSecond = 10.0f;	
 
-	void Start()
+	// Started on every enable: switching the object off stops the coroutine.
+	void OnEnable()
 	{
 		StartCoroutine(updateTiling());
+	}
+
+	void Start()
+	{
 		// set tiling
 		Vector2 size = new Vector2( 1.0f / columns,1.0f / rows);
 		renderer.sharedMaterial.SetTextureScale ("_MainTex", size);

@@ -160,6 +160,10 @@ public class MainScreenGUIHandler : MonoBehaviour {
 					buttonRateApp.SetActive(false);
 				}
 				
+				// Removing before adding keeps the dialog's handlers from stacking each time it opens.
+				UIEventListener.Get(buttonYes).onClick -= onClickYesButton;
+				UIEventListener.Get(buttonNo).onClick -= onClickNoButton;
+				UIEventListener.Get(buttonRateApp).onClick -= onClickRateAppButton;
 				UIEventListener.Get(buttonYes).onClick += onClickYesButton;
 				UIEventListener.Get(buttonNo).onClick += onClickNoButton;
 				UIEventListener.Get(buttonRateApp).onClick += onClickRateAppButton;
@@ -278,6 +282,9 @@ public class MainScreenGUIHandler : MonoBehaviour {
 				buttonNo.transform.position = buttonRateApp.transform.position;
 			}
 			
+			UIEventListener.Get (buttonYes).onClick -= onClickYesButton;
+			UIEventListener.Get (buttonNo).onClick -= onClickNoButton;
+			UIEventListener.Get(buttonRateApp).onClick -= onClickRateAppButton;
 			UIEventListener.Get (buttonYes).onClick += onClickYesButton;
 			UIEventListener.Get (buttonNo).onClick += onClickNoButton;
 			UIEventListener.Get(buttonRateApp).onClick += onClickRateAppButton;

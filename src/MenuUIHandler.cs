@@ -179,9 +179,9 @@ public class MenuUIHandler : MonoBehaviour {
 			// The unlock flag is saved before the coins are taken.
 			playerData.updatePlaneUnlockStates();
 			
-			// curPlaneType is only set here. updateCurrentPlane is called only from the Fly
-			// handler.
+			// The new plane is selected and saved, so the race flies it.
 			playerData.curPlaneType = PlayerData.Plane_Type.Plane_2;
+			playerData.updateCurrentPlane();
 			playerData.totalScore.coins -= 10000;
 			playerData.updateTotalCoins();
 			
@@ -212,6 +212,7 @@ public class MenuUIHandler : MonoBehaviour {
 			playerData.updatePlaneUnlockStates();
 			
 			playerData.curPlaneType = PlayerData.Plane_Type.Plane_3;
+			playerData.updateCurrentPlane();
 			playerData.totalScore.coins -= 15000;
 			playerData.updateTotalCoins();
 			
@@ -240,6 +241,7 @@ public class MenuUIHandler : MonoBehaviour {
 			playerData.updatePlaneUnlockStates();
 			
 			playerData.curPlaneType = PlayerData.Plane_Type.Plane_4;
+			playerData.updateCurrentPlane();
 			playerData.totalScore.coins -= 20000;
 			playerData.updateTotalCoins();
 			
@@ -268,6 +270,7 @@ public class MenuUIHandler : MonoBehaviour {
 			playerData.updatePlaneUnlockStates();
 			
 			playerData.curPlaneType = PlayerData.Plane_Type.Plane_5;
+			playerData.updateCurrentPlane();
 			playerData.totalScore.coins -= 25000;
 			playerData.updateTotalCoins();
 			
@@ -474,13 +477,13 @@ public class MenuUIHandler : MonoBehaviour {
 		// without extra calls.
 		totalCoins.text = "" + PlayerData.GetInstance().totalScore.coins;
 		
-		// The hardware back key is checked only on Android. Unlike onClickBackButton, this path
-		// checks only menuChangePlaneWindow and the backWindow reference.
+		// The hardware back key is checked only on Android, with the same checks as
+		// onClickBackButton and the backWindow reference.
 		if(Application.platform == RuntimePlatform.Android)
 		{
 		    if(Input.GetKeyDown(KeyCode.Escape))
 			{
-			    if (menuChangePlaneWindow.activeSelf == true)
+			    if (menuChangePlaneWindow.activeSelf == true && loadingWindow.activeSelf == false && notEnoughCoinsWindow.activeSelf == false)
 				{
 					// click back button - show the back window
 					if (backWindow != null)

@@ -654,16 +654,16 @@ public class ObjectCreator : MonoBehaviour {
 		if(tempBool)
 		{
 			// Random.Range with ints excludes the upper bound; example with num 10: beginner picks
-			// 1 to 4, advanced picks 6 to 9, so prefab files are numbered from 1.
+			// 1 to 5, advanced picks 6 to 10, so prefab files are numbered from 1.
 			randomNum = Random.Range(1,num);
 		}
 		else if(beginnerLevelBool)
 		{
-			randomNum = Random.Range(1,num/2);
+			randomNum = Random.Range(1,num/2+1);
 		}
 		else
 		{
-			randomNum = Random.Range(num/2+1,num);
+			randomNum = Random.Range(num/2+1,num+1);
 		}
 		
 		if(randomNum > num)

@@ -101,7 +101,7 @@ public class PauseButtonHandler : MonoBehaviour {
 		playerData.gameIsPaused = false;
 		
 		//Reset coins and powers in Tutorial.
-		if(playerData.showTutorial != (int)PlayerData.Show_Tutorial.No_Tutorial){
+		if(playerData.showTutorial == (int)PlayerData.Show_Tutorial.No_Tutorial){
 			playerData.updateScores();
 		}
 		 

@@ -387,13 +387,16 @@ public class PlayerData
 	}
 	
 	/// <summary>
-	/// Resets per-run counters without touching speed, theme or levels, which carry on from the
-	/// last run.
+	/// Resets per-run counters and the power without touching speed, theme or levels, which carry
+	/// on from the last run.
 	/// </summary>
 	public void resetDataOnFlyStart()
 	{
 		speedChanger = 0;
 		levelChanger = 0;
+		playerPower = Player_Power.Power_None;
+		powerRemainingTimer = 0;
+		safeMarginAfterPowerEnds = 0;
 		
 		gameIsPaused = false;
 		isPlayerDead = false;

@@ -117,9 +117,11 @@ public class ToonPlane : MonoBehaviour
             	pillar_waterfall.SetActive(true);
         }
         
-		// Position, speed, time scale and spawned objects are reset on every enable, so
-		// re-enabling the object restarts a run.
+		// Position, fly area, speed, time scale, the crash's music stop and spawned objects are
+		// reset on every enable, so re-enabling the object restarts a run.
 		m_Player.transform.position = m_startPosition;
+		mFlyArea = FlyArea.Flying_Below;
+		stopMusicOnPlayerCrash = true;
 		m_Player.transform.rotation = Quaternion.identity;
 		mStartFly = false;
 		m_100_Mark_Counter = 0;
@@ -275,8 +277,8 @@ public class ToonPlane : MonoBehaviour
         {   
             if(stopMusicOnPlayerCrash)
             {
-                // Clearing the flag makes the music stop only once per crash; it is never set back
-                // to true here, so later runs in the same instance skip this.
+                // Clearing the flag makes the music stop only once per crash; StartGameFly sets it
+                // back for the next race.
                 stopMusicOnPlayerCrash = false;
                 mAudioManager.stopAllMusic();
             }
@@ -288,6 +290,8 @@ public class ToonPlane : MonoBehaviour
                 mAdManager.showFullScreenAd();
                 // show game scores after ad closes or directly:
                 mPlayerData.showGameScore = true;
+                // Normal speed is restored before leaving, as Home from the pause window does.
+                Time.timeScale = 1.0f;
                 // show game scores:
                 mSceneManager.ShowMainScreen();
             }
@@ -658,8 +662,11 @@ public class ToonPlane : MonoBehaviour
             // A negative index shows no text but can still end the tutorial.
             if(textIndex >= 0)
             {
+                // A new text replaces the one shown and the earlier text's pending hide call, so
+                // each text shows for its own duration.
+                setTextObjectToInActive();
+                CancelInvoke("setTextObjectToInActive");
                 mTutorialTextSet[textIndex].SetActive(true);
-                // The delayed call hides every tutorial text, not only the one shown.
                 Invoke("setTextObjectToInActive", colliderObj.GetComponent<ShowTutorial>().duration);
             }
             

@@ -43,16 +43,11 @@ public class PlayerDataRuleTests : Game
 		Assert.Equal(0, Data.speedChanger);
 		Assert.Equal(22f, Data.regularSpeed);
 
+		// The first 12 marks on Pandora's easy level are the race's own test; here what follows.
 		Data.showTutorial = 1;
-		Cross(3);
-		Assert.Equal(24f, Data.regularSpeed);
-		Cross(3);
-		Assert.Equal(26f, Data.regularSpeed);
+		Cross(6);
 		Assert.Equal(2, Data.showDifficultySet);
 		Cross(6);
-		Assert.Equal(28f, Data.regularSpeed);
-		Assert.Equal(PlayerData.Game_Theme.Theme_Pillars, Data.gameTheme);
-		Assert.Equal(PlayerData.Game_Level.Level_Medium, Data.pandoraLevel);
 		Assert.True(Data.addTunnelOnLevelChange);
 
 		Data.addTunnelOnLevelChange = false;

@@ -101,7 +101,7 @@ public class RaceTests : Game
 		Data.powerRemainingTimer = 1000f;
 		Data.curDistanceCounter = 1900f;
 		Data.addTunnelOnLevelChange = true;
-		Assert.Equal("p_tunnel_1(Clone)", NextPiece());
+		Assert.StartsWith("p_tunnel_", NextPiece());
 		pieces = Pieces();
 		Assert.Equal(40f, pieces[5].transform.position.z - pieces[4].GetComponent<MyPrefab>().zPosOfMyPlacement, 1);
 		// Power requests give two autopilot sets to one power set, in turn.
@@ -110,13 +110,22 @@ public class RaceTests : Game
 			Data.addPowerUpObstacles = true;
 			powerSets[i] = NextPiece();
 		}
-		Assert.Equal(2, powerSets.Count(n => n == "p_auto_1(Clone)"));
-		Assert.Equal(1, powerSets.Count(n => n == "p_power_1(Clone)"));
+		Assert.Equal(2, powerSets.Count(n => n.StartsWith("p_auto_")));
+		Assert.Equal(1, powerSets.Count(n => n.StartsWith("p_power_")));
 		Data.showDifficultySet = 1;
-		Assert.Equal("p_pandora_d_1(Clone)", NextPiece());
-		Assert.Equal("p_pandora_1(Clone)", NextPiece());
+		Assert.StartsWith("p_pandora_d_", NextPiece());
+		// Up to 6 changes of level the first half of a set is picked, from 8 on the second half.
+		Assert.Equal(new[] { "p_pandora_1(Clone)", "p_pandora_2(Clone)" }, PlainPieces(10));
+		Data.levelChanger = 8;
+		Assert.Equal(new[] { "p_pandora_3(Clone)", "p_pandora_4(Clone)" }, PlainPieces(10));
 		Data.gameTheme = PlayerData.Game_Theme.Theme_Pillars;
-		Assert.Equal("p_pillar_1(Clone)", NextPiece());
+		Assert.StartsWith("p_pillar_", NextPiece());
+	}
+
+	/// <summary>The plain pieces among the next ones the course adds, each name once.</summary>
+	string[] PlainPieces(int count)
+	{
+		return Enumerable.Range(0, count).Select(i => NextPiece()).Where(n => !n.Contains("_d_") && n.StartsWith("p_pandora_")).Distinct().OrderBy(n => n).ToArray();
 	}
 
 	/// <summary>Runs frames until the course adds a piece, and names it.</summary>
@@ -143,6 +152,7 @@ public class RaceTests : Game
 		Assert.True(Active("tutorialText0"));
 		Run("wait 3.2");
 		Assert.False(Active("tutorialText0"));
+		Assert.True(Active("tutorialText1"));
 		Run("wait 2.5");
 		Assert.Equal(1, Data.showTutorial);
 		Assert.Equal(1, PlayerPrefs.GetInt("ShowTutorial"));
@@ -305,10 +315,31 @@ public class RaceTests : Game
 	}
 
 	[Fact]
-	public void ACrashExplodesStopsTheMusicSavesAndShowsTheScoreBoard()
+	public void ACrashExplodesStopsTheMusicSavesAndShowsTheScoreBoardEachRace()
 	{
 		Race();
+		// The first race ends at the bound, high up with nitrox on.
+		PickUp("powerNitrox");
+		Run("key UpArrow", "wait 0.5", "axis -1");
+		for(int i = 0; i < 40 && !Data.isPlayerDead; i++)
+			Run("wait 0.05");
+		Run("axis 0");
+		Assert.True(Data.isPlayerDead);
+		Assert.False(Script<AudioSource>("backgroundMusicTrack").isPlaying);
+		Run("wait 1.2");
+		Assert.True(Active("scoreScreenWindow"));
+		Assert.Equal(1f, Time.timeScale);
+		int first = Data.curScore.score;
+
+		// Home, then Fly: a fresh race without the power, low down, that a rock ends.
+		Run("click buttonHome", "click buttonFly", "wait 5.1");
+		Assert.Equal(Vector3.zero, At);
+		Assert.True(Active("startCameraAnimation"));
+		Run("wait 4");
+		Assert.InRange(At.y, 0f, 0.5f);
 		Assert.True(Script<AudioSource>("backgroundMusicTrack").isPlaying);
+		Run("key UpArrow", "wait 0.5");
+		Assert.True(At.y > 5f);
 		Ahead(Plain, -10, -30);
 		Run("wait 0.3");
 		Assert.True(Data.isPlayerDead);
@@ -318,7 +349,8 @@ public class RaceTests : Game
 		Assert.False(Script<AudioSource>("planeEngineSound").isPlaying);
 		Run("wait 1");
 		Assert.Contains("Requesting RevMob Ad", Output);
-		Assert.True(PlayerPrefs.GetInt("CurrentScoreScore") > 0);
+		Assert.Equal(Data.curScore.score, PlayerPrefs.GetInt("CurrentScoreScore"));
+		Assert.Equal(first, PlayerPrefs.GetInt("LastScore2Score"));
 		Assert.True(Active("scoreScreenWindow"));
 		Assert.Equal("" + Data.curScore.score, Text("curScore"));
 	}
@@ -346,6 +378,7 @@ public class RaceTests : Game
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Active("sceneFly"));
 		Assert.True(Active("mainScreenWindow"));
+		Assert.True(PlayerPrefs.GetInt("CurrentScoreDistance") > 10);
 	}
 
 	[Fact]
@@ -356,8 +389,10 @@ public class RaceTests : Game
 		PlayerPrefs.SetFloat("SoundVolume", 0.8f);
 		Save("FirstTimeLoad", 1);
 		Start();
+		Assert.Equal(0.3f, Script<AudioSource>("backgroundMusic").volume);
 		Run("click buttonFly", "wait 5.1");
 		Assert.Equal(0.3f, Script<AudioSource>("startMusicIntro(Clone)").volume);
+		Assert.Equal(0.3f, Script<AudioSource>("backgroundMusicTrack").volume);
 		Assert.Equal(0.6f, Script<AudioSource>("planeEngineSound").volume);
 		Assert.True(Script<AudioSource>("planeEngineSound").isPlaying);
 		AudioManager sounds = Script<AudioManager>("SoundManager");

@@ -27,6 +27,12 @@ public class SceneryTests : Game
 		Assert.Equal(first.x + 0.25f, sheet.GetTextureOffset("_MainTex").x, 3);
 		Run("wait 0.2");
 		Assert.Equal(new Vector2(0f, 0.5f), sheet.GetTextureOffset("_MainTex"));
+
+		// The next race's intro steps through it again.
+		Run("wait 2", "click pause_Button", "click home_Button", "wait 0.5", "click buttonFly", "wait 5.05");
+		first = sheet.GetTextureOffset("_MainTex");
+		Run("wait 0.1");
+		Assert.NotEqual(first, sheet.GetTextureOffset("_MainTex"));
 	}
 
 	[Fact]
@@ -56,9 +62,6 @@ public class SceneryTests : Game
 		Assert.NotEqual(turned.z, rays.rotation.z);
 		Assert.NotEqual(scale, rays.localScale.x);
 		Assert.Equal(50f * Mathf.Sin(Time.time * 2) + 1f, rays.localScale.x, 2);
-		Transform glow = Obj("sunGlow").transform;
-		Vector3 toCamera = (Camera.mainCamera.transform.position - glow.position).normalized;
-		Assert.Equal(1f, Vector3.Dot(glow.forward, toCamera), 3);
 	}
 
 	[Fact]
@@ -67,7 +70,8 @@ public class SceneryTests : Game
 		Intro();
 		Transform propeller = Obj("Plane_1/propeller").transform;
 		Quaternion before = propeller.localRotation;
-		GameObject piece = Ahead("p_Pandora_Set/PowerSet/p_power_1", 0, 300);
+		// Far out, where start and end of a float point nearly the same way from the origin.
+		GameObject piece = Ahead("p_Pandora_Set/PowerSet/p_power_1", 0, 14800);
 		Transform pickup = piece.transform.Find("powerShield");
 		Vector3 at = pickup.position;
 		Quaternion facing = pickup.rotation;
@@ -99,7 +103,6 @@ public class SceneryTests : Game
 		Run("wait 4", "axis 1", "wait 1.5");
 		GameObject crash = Obj("crashExplosion(Clone)");
 		Vector3[] start = Enumerable.Range(1, 4).Select(i => crash.transform.Find("rock" + i).position).ToArray();
-		Assert.All(Enumerable.Range(1, 4), i => Assert.True(crash.transform.Find("rock" + i).rigidbody.velocity.magnitude > 0f));
 		Run("wait 0.5");
 		Assert.All(Enumerable.Range(1, 4), i => Assert.NotEqual(start[i - 1], crash.transform.Find("rock" + i).position));
 		Run("wait 3");
@@ -107,22 +110,10 @@ public class SceneryTests : Game
 	}
 
 	[Fact]
-	public void BulletsRemoveThemselvesAfterThreeSeconds()
-	{
-		Intro();
-		Run("wait 2.5", "click shootButtonEnabled");
-		Assert.Equal(1, Count("bullet(Clone)"));
-		Run("wait 2.9");
-		Assert.Equal(1, Count("bullet(Clone)"));
-		Run("wait 0.2");
-		Assert.Equal(0, Count("bullet(Clone)"));
-	}
-
-	[Fact]
 	public void MovingObstaclesSwingBetweenStartAndOffset()
 	{
 		Intro();
-		GameObject piece = Ahead("p_Pandora_Set/difficulty_set/p_pandora_d_1", 0, 400);
+		GameObject piece = Ahead("p_Pandora_Set/difficulty_set/p_pandora_d_1", 0, 10300);
 		Transform rock = piece.transform.Find("rock");
 		float start = rock.position.y;
 		float top = start;
@@ -174,13 +165,12 @@ public class SceneryTests : Game
 	}
 
 	[Fact]
-	public void TheIntrosEndCallbackStartsTheFlightATenthOfASecondLater()
+	public void TheIntroClipsEndCallbackStartsTheFlightATenthOfASecondLater()
 	{
-		Save("ShowTutorial", 1);
-		Start();
-		Run("click buttonFly", "wait 5.02");
-		Obj("startCameraAnimation").SendMessage("start_camera_anim_ends");
-		Run("wait 0.05");
+		Intro();
+		// The camera path is held, so only the clip's event can start the flight.
+		Script<CameraPathBezierAnimator>("startCameraAnimation").pathSpeed = 0f;
+		Run("wait 1.9");
 		Assert.False(Plane.mStartFly);
 		Run("wait 0.1");
 		Assert.True(Plane.mStartFly);

@@ -27,6 +27,7 @@ public class ScreenTests : Game
 		Start();
 		Run("click buttonFly");
 		Assert.True(Active("loadingWindow"));
+		Assert.Contains("playing clip Take 001 at speed 3", Commands.Show("loadingFbx"));
 		Assert.False(Active("buttonMenu"));
 		Run("wait 4.8");
 		Assert.False(Active("sceneFly"));
@@ -51,7 +52,7 @@ public class ScreenTests : Game
 		Run("click buttonMenu");
 		Assert.True(Active("menuWindow"));
 		Run("click menuWindow/buttonBack", "click buttonShare", "click buttonYes");
-		Assert.True(Application.quitRequested);
+		Assert.Equal(1, Output.Split("Application.Quit").Length - 1);
 	}
 
 	[Fact]
@@ -61,8 +62,8 @@ public class ScreenTests : Game
 		Run("key Escape");
 		Assert.True(Active("appExitWindow"));
 		Assert.False(Active("buttonShare"));
-		Run("click buttonRateApp");
-		Assert.Contains("currentActivity.openRateApp()", Output);
+		Run("click buttonNo", "key Escape", "click buttonRateApp");
+		Assert.Equal(1, Output.Split("currentActivity.openRateApp()").Length - 1);
 		Assert.True(Application.quitRequested);
 
 		Start(RuntimePlatform.Android);
@@ -143,6 +144,7 @@ public class ScreenTests : Game
 		Assert.Equal("4999", Text("menuChangePlaneWindow/totalCoins"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Plane4_Unlocked"));
 		Assert.Equal(4999, PlayerPrefs.GetInt("TotalScoreCoins"));
+		Assert.Equal(3, PlayerPrefs.GetInt("PlaneSelected"));
 	}
 
 	[Fact]
@@ -176,6 +178,14 @@ public class ScreenTests : Game
 		Start();
 		Run("click buttonMenu", "click loadingSettings");
 		Assert.True(Active("settingsWindow"));
+		Start(RuntimePlatform.Android);
+		Run("click buttonMenu", "click buttonLeft", "click buttonPlane2_unLock", "key Escape");
+		Assert.True(Active("notEnoughCoinsWindow"));
+		Run("click buttonOk", "click buttonRight", "click menuChangePlaneWindow/buttonFly", "key Escape");
+		Assert.True(Active("menuWindow/loadingWindow"));
+		Assert.False(Active("mainScreenWindow"));
+		Run("wait 3");
+		Assert.True(Active("sceneFly"));
 		Start(RuntimePlatform.Android);
 		Run("click buttonMenu", "key Escape");
 		Assert.False(Active("menuWindow"));
@@ -240,11 +250,19 @@ public class ScreenTests : Game
 		Assert.False(Active("lastScore3Parent"));
 		Assert.True(Active("scoreScreenWindow/buttonShare"));
 
+		int first = Data.curScore.score;
 		Run("click buttonFlyAgain", "click buttonHome");
 		Assert.True(Active("scoreScreenWindow"));
+		Assert.True(Active("scoreScreenWindow/loadingWindow/loadingFbx"));
 		Run("wait 4.1");
 		Assert.True(Active("sceneFly"));
 		Assert.True(Active("Plane_2"));
+		Assert.Equal(Vector3.zero, Obj("player").transform.position);
+		Assert.True(Active("startCameraAnimation"));
+		Run("wait 2.2", "axis -1", "wait 2", "axis 0", "wait 1");
+		Assert.True(Active("scoreScreenWindow"));
+		Assert.Equal("" + Data.curScore.score, Text("curScore"));
+		Assert.Equal("" + first, Text("lastScore2_score"));
 	}
 
 	[Fact]

@@ -156,9 +156,10 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>The root is always taken: deactivating has already cleared its own flag.</summary>
 		static void Subtree(GameObject go, List<GameObject> list, bool activeOnly)
 		{
-			if(activeOnly && !go.activeSelfFlag)
+			if(activeOnly && !go.activeSelfFlag && list.Count > 0)
 				return;
 			list.Add(go);
 			foreach(Transform child in go.transform.children.ToArray())

@@ -59,7 +59,8 @@ namespace UnityEngine
 			Vector3 da = a / ma, db = b / mb;
 			float dot = Mathf.Clamp(Dot(da, db), -1f, 1f);
 			Vector3 ortho = db - da * dot;
-			if(ortho.sqrMagnitude < 1e-10f)
+			// Nearly parallel or opposite: the angle is lost to rounding, so blend linearly.
+			if(dot > 0.9995f || ortho.sqrMagnitude < 1e-10f)
 				return Lerp(a, b, t);
 			float angle = (float)Math.Acos(dot) * t;
 			Vector3 dir = da * (float)Math.Cos(angle) + ortho.normalized * (float)Math.Sin(angle);

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Loop = 2, PingPong = 4 }
 
 	public sealed class AnimationEvent
 	{
@@ -37,7 +37,6 @@ namespace UnityEngine
 		public bool enabled;
 		internal readonly List<Transform> mixingTransforms = new List<Transform>();
 		public void AddMixingTransform(Transform mix) { mixingTransforms.Add(mix); }
-		public void AddMixingTransform(Transform mix, bool recursive) { mixingTransforms.Add(mix); }
 
 		internal bool Loops { get { return wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || (wrapMode == WrapMode.Default && (clip.wrapMode == WrapMode.Loop || clip.wrapMode == WrapMode.PingPong)); } }
 

@@ -100,12 +100,7 @@ namespace UnityEngine
 		internal Collision(Collider other) { collider = other; }
 	}
 
-	public struct RaycastHit
-	{
-		public Collider collider;
-		public Vector3 point;
-		public float distance;
-	}
+	public struct RaycastHit { }
 
 	public static class Physics
 	{
@@ -196,11 +191,7 @@ namespace UnityEngine
 					hit = tmin <= tmax;
 				}
 				if(hit) {
-					RaycastHit h = new RaycastHit();
-					h.collider = c;
-					h.distance = tmin;
-					h.point = origin + d * tmin;
-					hits.Add(h);
+					hits.Add(new RaycastHit());
 				}
 			}
 			return hits.ToArray();
