@@ -83,6 +83,13 @@ public class PlayerDataRuleTests : Game
 		Data.PowerDeactivated();
 		Assert.Equal(4f, Data.safeMarginAfterPowerEnds);
 		Assert.Equal(0f, Data.powerRemainingTimer);
+
+		// A new race starts with no power, no timer and no margin.
+		Data.PowerActivated(PlayerData.Player_Power.Power_Shield);
+		Data.resetDataOnFlyStart();
+		Assert.Equal(PlayerData.Player_Power.Power_None, Data.playerPower);
+		Assert.Equal(0f, Data.powerRemainingTimer);
+		Assert.Equal(0f, Data.safeMarginAfterPowerEnds);
 	}
 
 	[Fact]
