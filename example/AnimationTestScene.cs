@@ -11,7 +11,8 @@ public static class AnimationTestScene
 	public static void Build()
 	{
 		GameObject root = Obj("animationTest", null);
-		GameObject character = Obj("character", root);
+		// The prefab: kept under an inactive root, and spawned by the test script.
+		GameObject character = Obj("character", Obj("prefabs", null));
 		Clips(character, 1.5f, ClipNames)["run"].wrapMode = WrapMode.Loop;
 		root.AddComponent<PlayerAnimationTest>().m_playerPrefab = character;
 		root.SetActive(true);

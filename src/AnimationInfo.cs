@@ -38,7 +38,7 @@ public class AnimationInfo : MonoBehaviour {
 	
 	void playAnimation(){
 		
-		if(animName == null){
+		if(string.IsNullOrEmpty(animName)){
 			return;	
 		}
 		

@@ -178,10 +178,10 @@ public class AnimationPrefab : MonoBehaviour {
 		if(moveToAnimPos == true){
 			// Rate per frame is (regularSpeed/50 + speedFactor) * deltaTime. With regularSpeed 50
 			// and speedFactor 1 that is 2 * deltaTime.
-			this.transform.position = Vector3.Slerp(this.transform.position, animVectorPos, ((playerData.regularSpeed/50.0f) + speedFactor) * Time.deltaTime);
+			this.transform.position = Vector3.Lerp(this.transform.position, animVectorPos, ((playerData.regularSpeed/50.0f) + speedFactor) * Time.deltaTime);
 		}
 		else{
-			this.transform.position = Vector3.Slerp(this.transform.position, firstOrigin, ((playerData.regularSpeed/50.0f) + speedFactor) * Time.deltaTime);
+			this.transform.position = Vector3.Lerp(this.transform.position, firstOrigin, ((playerData.regularSpeed/50.0f) + speedFactor) * Time.deltaTime);
 		}
 	}
 	

@@ -54,7 +54,7 @@ public class AudioManager : MonoBehaviour {
 			playingStartMusic.volume = playerData.musicVolume;
 			audioIntroObj.SetActive(true);
 			
-			Destroy(playingStartMusic, playingStartMusic.clip.length);
+			Destroy(audioIntroObj, playingStartMusic.clip.length);
 		}
 		
 		if (PlayerData.GetInstance().gameIsPaused == false) {

@@ -16,7 +16,7 @@ public class CameraCallbacks : MonoBehaviour {
 	public void start_camera_anim_ends(){
 		
 		// Sets mStartFly after 0.1 seconds of scaled time.
-		InvokeRepeating ("startPlaneFly", 0.1f,0.0f);
+		Invoke ("startPlaneFly", 0.1f);
 		
 	}
 	

@@ -83,7 +83,7 @@ public class CoinRotation : MonoBehaviour {
 						// Within 1 unit of that point, the coin switches to homing for good.
 						if(innerDistance > 1.0f){
 							
-							this.transform.position = Vector3.Slerp(sourcePos, moveToPositionA, (playerSpeed/5.0f) * Time.deltaTime);
+							this.transform.position = Vector3.Lerp(sourcePos, moveToPositionA, (playerSpeed/5.0f) * Time.deltaTime);
 
 							this.transform.LookAt(toonPlaneScript.getPlayer().transform);
 					
@@ -98,7 +98,7 @@ public class CoinRotation : MonoBehaviour {
 					innerPlayerPos.z+= 0.5f;
 					// Homing rate is playerSpeed/4 * deltaTime per frame, so a speed of 20 gives 5
 					// * deltaTime. The coin shrinks toward 0.5 at the same rate.
-					this.transform.position = Vector3.Lerp(sourcePos, playerPos, (playerSpeed/4.0f) * Time.deltaTime);
+					this.transform.position = Vector3.Lerp(sourcePos, innerPlayerPos, (playerSpeed/4.0f) * Time.deltaTime);
 					this.transform.localScale = Vector3.Lerp(this.transform.localScale, shrinkScaleMagnet, (playerSpeed/4.0f) * Time.deltaTime);
 					this.transform.LookAt(toonPlaneScript.getPlayer().transform);
 

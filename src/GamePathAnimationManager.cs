@@ -71,6 +71,10 @@ public class GamePathAnimationManager : MonoBehaviour {
 				camIndex = Random.Range(0, animCameraList.Length);
 			}
 			if(camIndex >= 1 && camIndex < animCameraList.Length) {
+				// A camera still on from a fly-through that was cut short is switched off first.
+				if(currentAutoCamera != null) {
+					currentAutoCamera.gameObject.SetActive(false);
+				}
 				currentAutoCamera = animCameraList [camIndex];
 				
 				mainCamera.gameObject.SetActive(false);

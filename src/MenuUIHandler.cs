@@ -167,6 +167,7 @@ public class MenuUIHandler : MonoBehaviour {
 		if (playerData.totalScore.coins < 10000)
 		{
 			notEnoughCoinsWindow.SetActive(true);
+			UIEventListener.Get(buttonOk).onClick -= onClickOkButton;
 			UIEventListener.Get(buttonOk).onClick += onClickOkButton;
 		}
 		else
@@ -200,6 +201,7 @@ public class MenuUIHandler : MonoBehaviour {
 		if (playerData.totalScore.coins < 15000)
 		{
 			notEnoughCoinsWindow.SetActive(true);
+			UIEventListener.Get(buttonOk).onClick -= onClickOkButton;
 			UIEventListener.Get(buttonOk).onClick += onClickOkButton;
 		}
 		else
@@ -229,6 +231,7 @@ public class MenuUIHandler : MonoBehaviour {
 		if (playerData.totalScore.coins < 20000)
 		{
 			notEnoughCoinsWindow.SetActive(true);
+			UIEventListener.Get(buttonOk).onClick -= onClickOkButton;
 			UIEventListener.Get(buttonOk).onClick += onClickOkButton;
 		}
 		else
@@ -258,6 +261,7 @@ public class MenuUIHandler : MonoBehaviour {
 		if (playerData.totalScore.coins < 25000)
 		{
 			notEnoughCoinsWindow.SetActive(true);
+			UIEventListener.Get(buttonOk).onClick -= onClickOkButton;
 			UIEventListener.Get(buttonOk).onClick += onClickOkButton;
 		}
 		else

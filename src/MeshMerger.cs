@@ -45,12 +45,12 @@ public class MeshMerger : MonoBehaviour{
 		
 		//"copy mesh data into arrays"
 		Vector3[]   	vertices 	= new Vector3[numVertices];
-		Vector3[]   	normals  	= new Vector3[numNormals];
+		Vector3[]   	normals  	= new Vector3[numVertices];
 		Transform[] 	bones 	 	= new Transform[meshFilters.Length];
 		Matrix4x4[] 	bindPoses	= new Matrix4x4[meshFilters.Length];
 		BoneWeight[]	boneWeights = new BoneWeight[numVertices];
 		int[] 			seamTriangles = new int[numTriangles];
-		Vector2[]		uVs			= new Vector2[numUVs];
+		Vector2[]		uVs			= new Vector2[numVertices];
 		
 		int numVerticesMerged=0;
 		int numTrianglesMerged=0;
@@ -69,6 +69,10 @@ public class MeshMerger : MonoBehaviour{
 			// transform.
 			bindPoses[meshFilterIndex] = Matrix4x4.identity;
 			
+			// Normals and UVs start at this mesh's first vertex, so a mesh without them leaves its
+			// own entries empty and the next mesh's data stays on its own vertices.
+			numNormalsMerged = numVerticesMerged;
+			numUVsMerged = numVerticesMerged;
 			foreach(Vector3 v in mf.mesh.vertices) {
 				boneWeights[numVerticesMerged] = (new BoneWeight(){ weight0=1 , boneIndex0=meshFilterIndex}) ;
 				vertices[numVerticesMerged++] = v;
@@ -102,6 +106,11 @@ public class MeshMerger : MonoBehaviour{
 		mesh.bindposes = 	bindPoses;
 		
 		//"Add a skinned mesh renderer and assign the merged mesh"
+		// An object holds one renderer, so the object's own MeshRenderer gives way to it.
+		MeshRenderer ownRenderer = GetComponent<MeshRenderer>();
+		if(ownRenderer){
+			DestroyImmediate(ownRenderer);
+		}
 		SkinnedMeshRenderer thisMeshRenderer = gameObject.AddComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer;
 		thisMeshRenderer.sharedMesh = mesh;
 		thisMeshRenderer.bones = bones;

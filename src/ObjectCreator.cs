@@ -246,6 +246,25 @@ public class ObjectCreator : MonoBehaviour {
 		int pillarType = 0;
 		playerPos = toonPlaneScript.getPlayer().transform.position;
 		
+		// Tunnel level change swaps the hill type for the current theme; themes other than
+		// these two keep type 0. Both sides use it.
+		if(mPlayerData.gameTheme == PlayerData.Game_Theme.Theme_Pandora_Mountains)
+		{
+			pillarType = 0;
+			if(mPlayerData.addTunnelOnLevelChange == true)
+			{
+				pillarType = 1;
+			}			
+		}
+		else if(mPlayerData.gameTheme == PlayerData.Game_Theme.Theme_Pillars)
+		{
+			pillarType = 1;
+			if(mPlayerData.addTunnelOnLevelChange == true)
+			{
+				pillarType = 0;
+			}
+		}
+		
 		for (int i = 0; i < m_LeftSideQueue.Count; i++) 
 		{
 			GameObject obj = m_LeftSideQueue [i];
@@ -293,25 +312,6 @@ public class ObjectCreator : MonoBehaviour {
 			
 			GameObject prefab = null;
 						
-			// Tunnel level change swaps the hill type for the current theme; themes other than
-			// these two keep type 0.
-			if(mPlayerData.gameTheme == PlayerData.Game_Theme.Theme_Pandora_Mountains)
-			{
-				pillarType = 0;
-				if(mPlayerData.addTunnelOnLevelChange == true)
-				{
-					pillarType = 1;
-				}					
-			}
-			else if(mPlayerData.gameTheme == PlayerData.Game_Theme.Theme_Pillars)
-			{
-				pillarType = 1;
-				if(mPlayerData.addTunnelOnLevelChange == true)
-				{
-					pillarType = 0;
-				}
-			}
-			
 			// Clamps the index into the array so a short inspector array reuses its last hill
 			// instead of going out of range; an empty array still fails.
 			if(pillarType >= mLeftSideMountainSet.Length-1)
@@ -376,8 +376,7 @@ public class ObjectCreator : MonoBehaviour {
 			}
 						
 			GameObject prefab = null;
-			// pillarType is chosen once in the left block and reused here, so both sides show the
-			// same hill type.
+			// pillarType is chosen once above for both sides, so both show the same hill type.
 			if(pillarType >= mRightSideMountainSet.Length-1)
 			{
 				pillarType = mRightSideMountainSet.Length-1;

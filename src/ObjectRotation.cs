@@ -67,11 +67,11 @@ public class ObjectRotation : MonoBehaviour
 			
 			if(floatUp)
 			{
-				this.transform.position = Vector3.Slerp (this.transform.position, moveUpVector, 1.2f*Time.deltaTime);
+				this.transform.position = Vector3.Lerp (this.transform.position, moveUpVector, 1.2f*Time.deltaTime);
 			}
 			else
 			{
-				this.transform.position = Vector3.Slerp (this.transform.position, moveDownVector, 1.2f*Time.deltaTime);
+				this.transform.position = Vector3.Lerp (this.transform.position, moveDownVector, 1.2f*Time.deltaTime);
 			}
 		}
 	}

@@ -14,9 +14,8 @@ public class PandoraPrefab : MonoBehaviour {
 			m_SelfDestory_Obj = this.gameObject;
 		}
 		
-		// A zero repeat rate runs once; the call cancels itself anyway, so the object is destroyed
-		// destroy_after seconds after Start.
-		InvokeRepeating ("selfDestroy", this.destroy_after, 0);
+		// Runs once, so the object is destroyed destroy_after seconds after Start.
+		Invoke ("selfDestroy", this.destroy_after);
 	}
 	
 	private void selfDestroy()

@@ -58,9 +58,10 @@ public class PauseButtonHandler : MonoBehaviour {
 		}
 		
 		mAudioManager.PauseBackGroundMusic();
-		Invoke ("resetSleepTimeOut", 15.0f);
 		// Near zero rather than zero, so scaled time and physics all but stop.
 		Time.timeScale = 0.00001f;
+		// Invoke counts scaled time, so the delay is scaled too: sleep returns after 15 real seconds.
+		Invoke ("resetSleepTimeOut", 15.0f * Time.timeScale);
 		
 		PlayerData.GetInstance().gameIsPaused = true;
 		

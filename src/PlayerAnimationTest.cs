@@ -27,9 +27,8 @@ public class PlayerAnimationTest : MonoBehaviour
 	
 	void CreatePlayer()
 	{
-		// This is the prefab reference itself, not a spawned instance, so the speeds below are set
-		// on that object.
-		m_player=m_playerPrefab;
+		// A spawned instance of the prefab, so the speeds below are set on the player in the scene.
+		m_player=(GameObject)Instantiate(m_playerPrefab);
 		// Run clip speed is double m_playerRunSpeed, so the starting 0.75 gives 1.5.
 		m_player.animation["run"].speed = m_playerRunSpeed * 2.0f;
 		m_player.animation["jump"].speed = 1.5f;	

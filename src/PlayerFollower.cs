@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Copies the target position each frame after movement; locked axes keep this object's own current
-/// value.
+/// Copies the target position each frame after movement; locked x and y keep this object's own
+/// current value, a locked z the value it started with.
 /// </summary>
 public class PlayerFollower : MonoBehaviour {
 	
@@ -22,7 +22,7 @@ public class PlayerFollower : MonoBehaviour {
 		
 		Vector3 target = mTargetToFollow.position;
 		if(keepZAxisAtConstantHeight)
-			target.z += initialPos.z;
+			target.z = initialPos.z;
 		else
 			target.z += 0.5f;
 		

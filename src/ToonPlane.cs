@@ -486,8 +486,9 @@ public class ToonPlane : MonoBehaviour
             o = (GameObject)Instantiate(m_BulletPrefab, bulletOrgin, Quaternion.identity);
             o.transform.parent = m_Player.transform;
             o.SetActive(true);
-            // The force is scaled by the frame time, so launch strength changes with frame rate.
-            o.rigidbody.AddForce(transform.forward * (100000.0f * Time.deltaTime));
+            // The one-shot force is scaled by the physics step, so launch strength is the same at
+            // any frame rate.
+            o.rigidbody.AddForce(transform.forward * (100000.0f * Time.fixedDeltaTime));
         }
     }
     
@@ -509,9 +510,8 @@ public class ToonPlane : MonoBehaviour
         
         Vector3 collisionPos = colliderObj.ClosestPointOnBounds(m_Player.transform.position);
                         
-        // && binds tighter than ||, so the distance check only guards "Collider1"; "Collider2" and
-        // "Collider3" are tested at any distance.
-        if(mPlayerData.curDistanceCounter > 10 && colliderTag == "Collider1" || colliderTag == "Collider2" || colliderTag == "Collider3")
+        // The distance check guards all three obstacle tags, so none counts in the first 10 m.
+        if(mPlayerData.curDistanceCounter > 10 && (colliderTag == "Collider1" || colliderTag == "Collider2" || colliderTag == "Collider3"))
         {
             if(noCrashMode_Testing)
 				return;
@@ -647,14 +647,14 @@ public class ToonPlane : MonoBehaviour
 		    if(noCrashMode_Testing)
 				return;
             mPlayerData.isPlayerDead = true;
-            CreatePlaneCrash(collisionPos, Crash_Type.Crash_Collider_Middle);
+            CreatePlaneCrash(collisionPos, Crash_Type.Crash_Left_Bound);
         }
         else if(colliderTag == "RightBound")
         {   
 		    if(noCrashMode_Testing)
 				return;
             mPlayerData.isPlayerDead = true;
-            CreatePlaneCrash(collisionPos, Crash_Type.Crash_Collider_Middle);
+            CreatePlaneCrash(collisionPos, Crash_Type.Crash_Right_Bound);
         }
         else if(colliderTag == "TutorialCollider")
         {   

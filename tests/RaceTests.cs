@@ -290,6 +290,17 @@ public class RaceTests : Game
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(PlayerData.Player_Power.Power_None, Data.playerPower);
 
+		// A second fly-through picked up during the first takes over with its own camera.
+		Ahead("p_Pandora_Set/AutoPilot/p_auto_1", 0, -45);
+		Run("wait 1");
+		Ahead("p_Pandora_Set/AutoPilot/p_auto_1", 0, -65).GetComponent<MyPrefab>().changeCameraIndex = 2;
+		Run("wait 0.1");
+		Assert.True(Active("animCamera2"));
+		Assert.False(Active("animCamera1"));
+		Run("wait 4");
+		Assert.True(Active("mainCamera"));
+		Assert.False(Active("animCamera2"));
+
 		GameObject noPath = Ahead("p_Pandora_Set/AutoPilot/p_auto_1", 0, -45);
 		noPath.GetComponent<MyPrefab>().autoPathAnimIndex = -1;
 		Run("wait 0.6");
@@ -367,7 +378,12 @@ public class RaceTests : Game
 		float z = At.z;
 		Run("wait 1");
 		Assert.Equal(z, At.z, 0);
+		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+		// After 15 s in the pause window the screen may sleep again, until the race resumes.
+		Run("wait 14.1");
+		Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
 		Run("click resume_Button");
+		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Script<AudioSource>("backgroundMusicTrack").isPlaying);
 		Run("key Escape");

@@ -70,7 +70,7 @@ public class SceneryTests : Game
 		Intro();
 		Transform propeller = Obj("Plane_1/propeller").transform;
 		Quaternion before = propeller.localRotation;
-		// Far out, where start and end of a float point nearly the same way from the origin.
+		// Far ahead, out of the plane's way.
 		GameObject piece = Ahead("p_Pandora_Set/PowerSet/p_power_1", 0, 14800);
 		Transform pickup = piece.transform.Find("powerShield");
 		Vector3 at = pickup.position;
@@ -94,6 +94,32 @@ public class SceneryTests : Game
 		Assert.Equal(1, skin.sharedMesh.boneWeights[5].boneIndex0);
 		Assert.False(Obj("Plane_1/planeObject/body").renderer.enabled);
 		Assert.Equal("body", model.renderer.material.name);
+
+		// A model with a mesh and renderer of its own but no UVs or normals, and a part with both.
+		GameObject own = new GameObject("own");
+		AddMesh(own, false);
+		GameObject part = new GameObject("part");
+		part.transform.parent = own.transform;
+		AddMesh(part, true);
+		own.AddComponent<MeshMerger>().meshFilters = new MeshFilter[0];
+		Run("wait 0.02");
+		Mesh merged = own.GetComponent<SkinnedMeshRenderer>().sharedMesh;
+		Assert.Equal(8, merged.uv.Length);
+		Assert.Equal(new Vector2(1, 1), merged.uv[4]);
+		Assert.Equal(Vector3.up, merged.normals[7]);
+	}
+
+	static void AddMesh(GameObject go, bool uvAndNormals)
+	{
+		Mesh mesh = new Mesh();
+		mesh.vertices = new Vector3[4];
+		mesh.triangles = new[] { 0, 1, 2 };
+		if(uvAndNormals) {
+			mesh.uv = Enumerable.Repeat(new Vector2(1, 1), 4).ToArray();
+			mesh.normals = Enumerable.Repeat(Vector3.up, 4).ToArray();
+		}
+		go.AddComponent<MeshFilter>().mesh = mesh;
+		go.AddComponent<MeshRenderer>();
 	}
 
 	[Fact]
@@ -151,6 +177,11 @@ public class SceneryTests : Game
 		Run("wait 1");
 		Assert.True(Active("animCamera1"));
 		Assert.Equal(At + new Vector3(0, 0.5f, 1f), Obj("animCamera1").transform.position);
+
+		// With its z locked, the follower keeps the z it started at.
+		Script<PlayerFollower>("skyFollower").keepZAxisAtConstantHeight = true;
+		Run("wait 0.5");
+		Assert.Equal(new Vector3(At.x, 40, 0), Obj("skyFollower").transform.position);
 	}
 
 	[Fact]
@@ -193,7 +224,7 @@ public class SceneryTests : Game
 	{
 		AnimationTestScene.Build();
 		Run("wait 0.1");
-		Animation clips = Obj("character").animation;
+		Animation clips = Obj("character(Clone)").animation;
 		Run("tap 60 40");
 		Assert.True(clips.IsPlaying("run"));
 		Run("tap 60 " + (0.025f + 15 * 0.06f + 0.02f) * Screen.height);

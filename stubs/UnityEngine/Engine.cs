@@ -233,6 +233,9 @@ namespace UnityEngine
 
 		internal static Component AddComponent(GameObject go, Type type, bool wake)
 		{
+			// An object holds one renderer; the engine refuses a second and returns null.
+			if(typeof(Renderer).IsAssignableFrom(type) && go.GetComponent<Renderer>() != null)
+				return null;
 			foreach(RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if(go.GetComponent(req.m_Type0) == null)
 					AddComponent(go, req.m_Type0, wake);

@@ -48,24 +48,6 @@ namespace UnityEngine
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-
-		/// <summary>Turns a towards b as directions from the origin and blends their lengths.</summary>
-		public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float ma = a.magnitude, mb = b.magnitude;
-			if(ma < 1e-5f || mb < 1e-5f)
-				return Lerp(a, b, t);
-			Vector3 da = a / ma, db = b / mb;
-			float dot = Mathf.Clamp(Dot(da, db), -1f, 1f);
-			Vector3 ortho = db - da * dot;
-			// Nearly parallel or opposite: the angle is lost to rounding, so blend linearly.
-			if(dot > 0.9995f || ortho.sqrMagnitude < 1e-10f)
-				return Lerp(a, b, t);
-			float angle = (float)Math.Acos(dot) * t;
-			Vector3 dir = da * (float)Math.Cos(angle) + ortho.normalized * (float)Math.Sin(angle);
-			return dir * (ma + (mb - ma) * t);
-		}
 	}
 
 	public struct Quaternion

@@ -8,12 +8,14 @@ using System.IO;
 
 namespace UnityEngine
 {
-	/// <summary>deltaTime and time are scaled by timeScale.</summary>
+	/// <summary>deltaTime and time are scaled by timeScale; time adds up in double precision, as in
+	/// the engine, so a near-zero scale still moves it.</summary>
 	public static class Time
 	{
 		public static float deltaTime { get; private set; }
 		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float time { get; private set; }
+		static double elapsed;
+		public static float time { get { return (float)elapsed; } }
 		public static int frameCount { get; private set; }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
@@ -22,7 +24,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			deltaTime = 0f;
-			time = 0f;
+			elapsed = 0;
 			frameCount = 0;
 			timeScale = 1f;
 			unscaledDeltaTime = 0f;
@@ -33,7 +35,7 @@ namespace UnityEngine
 			frameCount++;
 			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
-			time += deltaTime;
+			elapsed += deltaTime;
 		}
 	}
 
