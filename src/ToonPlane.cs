@@ -316,7 +316,7 @@ public class ToonPlane : MonoBehaviour
                 Time.timeScale = 1.0f;
         }
 
-        m_PlayerSpeed   +=  Time.deltaTime * 0.005f * 1;
+        m_PlayerSpeed   +=  Time.deltaTime * 0.005f;
         // The clamp happens before scaling by regularSpeed, so m_PlayerSpeed holds a scaled value
         // between frames and the next clamp pulls it back into the variation range; the bands are
         // shared by every caller of m_PlayerSpeed.
@@ -350,10 +350,10 @@ public class ToonPlane : MonoBehaviour
             mPlayerData.Crossed100Meters();
         }
                       
-        var planeVerticalSpeed = 2.0f;
-        var playerShipRotation  =  10.0f;
-        var minY = m_startPosition.y;
-        var currentX = 0.0f;
+        var rollDivisor = 2.0f;
+        var pitchDivisor  =  10.0f;
+        var verticalSpeed = m_startPosition.y;
+        var sidewaysSpeed = 0.0f;
         float posY = m_Player.transform.position.y;
         
 
@@ -363,11 +363,11 @@ public class ToonPlane : MonoBehaviour
             // climb speed.
             if(posY > planeUpperFlyLimit)
             {
-                minY = planeUpperFlyLimit;
+                verticalSpeed = planeUpperFlyLimit;
                 mFlyArea = FlyArea.Flying_High;
             }
             else
-                minY   += mPlayerData.speedUpDown;
+                verticalSpeed   += mPlayerData.speedUpDown;
         }
         
         if(mFlyArea  == FlyArea.Fly_Down_To_BelowLimit)
@@ -376,73 +376,73 @@ public class ToonPlane : MonoBehaviour
             // Mirror of the climb: reaching the lower limit sets Flying_Below and stops the dive.
             if(posY < planeLowerFlyLimit)
             {
-                minY = planeLowerFlyLimit;
+                verticalSpeed = planeLowerFlyLimit;
                 mFlyArea = FlyArea.Flying_Below;
             }
             else
-                 minY  -= mPlayerData.speedUpDown;
+                 verticalSpeed  -= mPlayerData.speedUpDown;
 
         }
           
         if(mUseMobileTouch)
         {
-            var maxX = 0.0f;
-            if(minY > 1)
-                maxX = 1.5f;
-            else if(minY < -1)
-                maxX = -1.5f;
+            var pitch = 0.0f;
+            if(verticalSpeed > 1)
+                pitch = 1.5f;
+            else if(verticalSpeed < -1)
+                pitch = -1.5f;
             
-            var currentZ = 0.0f;
+            var leftRightRotation = 0.0f;
             
             if(Mathf.Abs(Input.acceleration.x) > 0.01f)
             {
-                currentZ = Mathf.Clamp(Input.acceleration.x * mPlayerData.sensorValue, -3.0f, 3.0f);
+                leftRightRotation = Mathf.Clamp(Input.acceleration.x * mPlayerData.sensorValue, -3.0f, 3.0f);
             }
-            Debug.Log("Input.acceleration.x: " + Input.acceleration.x  +  " leftRightRotation" + currentZ);
+            Debug.Log("Input.acceleration.x: " + Input.acceleration.x  +  " leftRightRotation" + leftRightRotation);
             // The Quaternion is built from raw components and is not normalised; x tilts with
             // height and z rolls with device tilt, z kept between -0.5 and 0.5 below.
-            Quaternion newVal = new Quaternion((maxX/playerShipRotation) * -1 , 0, (currentZ/planeVerticalSpeed) * -1, 1);
-            if(newVal.z < -0.5f)
-                newVal.z = -0.5f;
-            if(newVal.z > 0.5f)
-                newVal.z = 0.5f;
+            Quaternion targetRotation = new Quaternion((pitch/pitchDivisor) * -1 , 0, (leftRightRotation/rollDivisor) * -1, 1);
+            if(targetRotation.z < -0.5f)
+                targetRotation.z = -0.5f;
+            if(targetRotation.z > 0.5f)
+                targetRotation.z = 0.5f;
             
-            if(Mathf.Abs(newVal.z) > 0.0f)
+            if(Mathf.Abs(targetRotation.z) > 0.0f)
             {
                 // Sideways speed is tilt times (speedLeftRight + 100), so the +100 keeps sideways
                 // motion even when speedLeftRight is zero.
-                currentX += Input.acceleration.x * (mPlayerData.speedLeftRight + 100);
+                sidewaysSpeed += Input.acceleration.x * (mPlayerData.speedLeftRight + 100);
             }
                           
-            if(transform.rotation.z != currentZ)
+            if(transform.rotation.z != leftRightRotation)
             {
                 // The blend factor grows with sensorValue, e.g. 0.05 + 20/100 = 0.25 per frame for
                 // a sensor value of 20.
-                transform.rotation = Quaternion.Lerp(transform.rotation, newVal, 0.05f + mPlayerData.sensorValue / 100);
+                transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, 0.05f + mPlayerData.sensorValue / 100);
             }
         }
         else
         {
-            planeVerticalSpeed = 2.0f;
-            playerShipRotation = 10.0f;
+            rollDivisor = 2.0f;
+            pitchDivisor = 10.0f;
             
-            var maxX = 0.0f;
-            if(minY > 1)
-                maxX = 1.5f;
-            else if(minY < -1)
-                maxX = -1.5f;
+            var pitch = 0.0f;
+            if(verticalSpeed > 1)
+                pitch = 1.5f;
+            else if(verticalSpeed < -1)
+                pitch = -1.5f;
                 
-            float swipe = Input.GetAxis("Horizontal");
-            Quaternion newVal = new Quaternion((maxX/playerShipRotation) * -1 , 0, (swipe/planeVerticalSpeed) * -1, 1);
+            float horizontalInput = Input.GetAxis("Horizontal");
+            Quaternion targetRotation = new Quaternion((pitch/pitchDivisor) * -1 , 0, (horizontalInput/rollDivisor) * -1, 1);
             
-            if(Mathf.Abs(newVal.z) > 0.0f)
+            if(Mathf.Abs(targetRotation.z) > 0.0f)
             {
-                currentX += -(newVal.z * (mPlayerData.speedLeftRight + 100));
+                sidewaysSpeed += -(targetRotation.z * (mPlayerData.speedLeftRight + 100));
             }
             
-            if(transform.rotation.z != newVal.z)
+            if(transform.rotation.z != targetRotation.z)
             {
-                transform.rotation = Quaternion.Lerp(transform.rotation, newVal, 0.06f);
+                transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, 0.06f);
             }
             if(Input.GetKeyDown(KeyCode.UpArrow))
             	SwipeUp();
@@ -452,20 +452,20 @@ public class ToonPlane : MonoBehaviour
             
         // More than 15 units per second sideways plays the wing tilt for that side; smaller drifts
         // leave the wings alone.
-        if(currentX < -15.0f)
+        if(sidewaysSpeed < -15.0f)
         {
             if(!mPlaneData.planeObject.animation.IsPlaying("wing_right"))
                 mPlaneData.planeObject.animation.Play("wing_right");
         }
-        else if(currentX > 15.0f)
+        else if(sidewaysSpeed > 15.0f)
         {
             if(!mPlaneData.planeObject.animation.IsPlaying("wing_left"))
                 mPlaneData.planeObject.animation.Play("wing_left");
         }
                 
-        // minY is the vertical speed here, not a position: it starts at the start height and
-        // speedUpDown is added or subtracted while climbing or diving.
-        m_Player.transform.Translate(new Vector3(currentX, minY, m_PlayerSpeed) * Time.deltaTime, Space.World);
+        // verticalSpeed starts at the start height, and speedUpDown is added or subtracted while
+        // climbing or diving.
+        m_Player.transform.Translate(new Vector3(sidewaysSpeed, verticalSpeed, m_PlayerSpeed) * Time.deltaTime, Space.World);
     }
 
    
@@ -479,16 +479,14 @@ public class ToonPlane : MonoBehaviour
         {
             mLastFireTimer = Time.time + mRateOfFire;
             
-            Quaternion bulletRotation = m_BulletOrgin.transform.rotation;
             Vector3    bulletOrgin = m_BulletOrgin.transform.position;
             
-            GameObject o;
-            o = (GameObject)Instantiate(m_BulletPrefab, bulletOrgin, Quaternion.identity);
-            o.transform.parent = m_Player.transform;
-            o.SetActive(true);
+            GameObject bullet = (GameObject)Instantiate(m_BulletPrefab, bulletOrgin, Quaternion.identity);
+            bullet.transform.parent = m_Player.transform;
+            bullet.SetActive(true);
             // The one-shot force is scaled by the physics step, so launch strength is the same at
             // any frame rate.
-            o.rigidbody.AddForce(transform.forward * (100000.0f * Time.fixedDeltaTime));
+            bullet.rigidbody.AddForce(transform.forward * (100000.0f * Time.fixedDeltaTime));
         }
     }
     
@@ -540,73 +538,68 @@ public class ToonPlane : MonoBehaviour
             colliderObj.transform.parent.gameObject.SetActive(false);
             Destroy(colliderObj.transform.parent.gameObject);
             
-            GameObject o;
-            o = (GameObject)Instantiate(mHitCoinEffect, collisionPos, Quaternion.identity);
-            o.transform.parent = m_Player.transform;
-            o.SetActive(true);
+            GameObject hitEffect = (GameObject)Instantiate(mHitCoinEffect, collisionPos, Quaternion.identity);
+            hitEffect.transform.parent = m_Player.transform;
+            hitEffect.SetActive(true);
             
             mPlayerData.curScore.coins++;
             mAudioManager.playNextCoinPickSound();
             
-            Destroy(o, 2.0f);
+            Destroy(hitEffect, 2.0f);
         }
         else if(colliderTag == "PowerShield")
         {
             Destroy(colliderObj.transform.parent.gameObject);
             
-            GameObject o;
-            o = (GameObject)Instantiate(mHitShieldEffect, collisionPos, Quaternion.identity);
-            o.transform.parent = m_Player.transform;
-            o.SetActive(true);
+            GameObject hitEffect = (GameObject)Instantiate(mHitShieldEffect, collisionPos, Quaternion.identity);
+            hitEffect.transform.parent = m_Player.transform;
+            hitEffect.SetActive(true);
             
             mAudioManager.playHitPowerSound(PlayerData.Player_Power.Power_Shield);
             mPlayerData.PowerActivated(PlayerData.Player_Power.Power_Shield);
             mPlaneData.ActivatePowerEffect(PlayerData.Player_Power.Power_Shield);
             
-            Destroy(o, 2.0f);
+            Destroy(hitEffect, 2.0f);
         }
         else if(colliderTag == "PowerMagnet")
         {
             Destroy(colliderObj.transform.parent.gameObject);
             
-            GameObject o;
-            o = (GameObject)Instantiate(mHitMagnetEffect, collisionPos, Quaternion.identity);
-            o.transform.parent = m_Player.transform;
-            o.SetActive(true);
+            GameObject hitEffect = (GameObject)Instantiate(mHitMagnetEffect, collisionPos, Quaternion.identity);
+            hitEffect.transform.parent = m_Player.transform;
+            hitEffect.SetActive(true);
             
             mAudioManager.playHitPowerSound(PlayerData.Player_Power.Power_Magnet);
             mPlayerData.PowerActivated(PlayerData.Player_Power.Power_Magnet);
             mPlaneData.ActivatePowerEffect(PlayerData.Player_Power.Power_Magnet);
             
-            Destroy(o, 2.0f);
+            Destroy(hitEffect, 2.0f);
         }
         else if(colliderTag == "PowerNitrox")
         {
             Destroy(colliderObj.transform.parent.gameObject);
             
-            GameObject o;
-            o = (GameObject)Instantiate(mHitNitroxEffect, collisionPos, Quaternion.identity);
-            o.transform.parent = m_Player.transform;
-            o.SetActive(true);
+            GameObject hitEffect = (GameObject)Instantiate(mHitNitroxEffect, collisionPos, Quaternion.identity);
+            hitEffect.transform.parent = m_Player.transform;
+            hitEffect.SetActive(true);
             
             mAudioManager.playHitPowerSound(PlayerData.Player_Power.Power_Nitrox);
             mPlayerData.PowerActivated(PlayerData.Player_Power.Power_Nitrox);
             mPlaneData.ActivatePowerEffect(PlayerData.Player_Power.Power_Nitrox);
             
-            Destroy(o, 2.0f);
+            Destroy(hitEffect, 2.0f);
         }
         else if(colliderTag == "PowerAutoPilot")
         {
             Destroy(colliderObj.transform.parent.gameObject);
             
-            GameObject o;
-            o = (GameObject)Instantiate(mHitAutoPilotEffect, collisionPos, Quaternion.identity);
-            o.transform.parent = m_Player.transform;
-            o.SetActive(true);
+            GameObject hitEffect = (GameObject)Instantiate(mHitAutoPilotEffect, collisionPos, Quaternion.identity);
+            hitEffect.transform.parent = m_Player.transform;
+            hitEffect.SetActive(true);
             
             mAudioManager.playHitPowerSound(PlayerData.Player_Power.Power_AutoPilot);
             
-            Destroy(o, 2.0f);
+            Destroy(hitEffect, 2.0f);
             
             GameObject parentObj = FindParentByTag(colliderObj.transform, "MyPrefab_ParentSet");
             // Autopilot turns on only when the pickup sits under a parent with a non-negative path
