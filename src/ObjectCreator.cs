@@ -146,9 +146,9 @@ public class ObjectCreator : MonoBehaviour {
 		if(toonPlaneScript.getPlayer() == null)
 			return;
 		
-		// showTutorial equal to 0 selects the tutorial pieces instead of obstacles; side hills and
+		// The tutorial state selects the tutorial pieces instead of obstacles; side hills and
 		// water are built in both cases.
-		if(mPlayerData.showTutorial == 0)
+		if(mPlayerData.showTutorial == (int)PlayerData.Show_Tutorial.Tutorial)
 		{
 			createTutorialMountains();
 		}

@@ -176,7 +176,7 @@ public class PlayerData
 		
 		// With the 22 default this gives 22, so vertical speed tracks the starting forward speed;
 		// it is computed once and does not follow later speed changes.
-		speedUpDown = Mathf.Abs((regularSpeed/10f)) * 10f;
+		speedUpDown = Mathf.Abs(regularSpeed/10f) * 10f;
 		speedLeftRight = regularSpeed;
 	}
 	
@@ -191,9 +191,9 @@ public class PlayerData
 		firstTimeLoad = PlayerPrefs.GetInt(FIRST_TIME_LOAD);
 	    //Load Game Theme
 		gameTheme = Game_Theme.Theme_Pandora_Mountains;
-		int d = PlayerPrefs.GetInt(GAME_THEME);
+		int savedTheme = PlayerPrefs.GetInt(GAME_THEME);
 		// Any stored value other than 0 falls back to Pillars.
-		if(d == (int)Game_Theme.Theme_Pandora_Mountains)
+		if(savedTheme == (int)Game_Theme.Theme_Pandora_Mountains)
 		{
 			gameTheme = Game_Theme.Theme_Pandora_Mountains;
 		}
@@ -203,13 +203,13 @@ public class PlayerData
 		}
 		
 		//Load Game Level for Theme Pandora
-		int d1 = PlayerPrefs.GetInt(GAME_DIFFICULTY_LEVEL_PANDORA);
+		int savedPandoraLevel = PlayerPrefs.GetInt(GAME_DIFFICULTY_LEVEL_PANDORA);
 		// Unknown or out-of-range stored values become Mix, the hardest level.
-		if(d1 == (int)Game_Level.Level_Easy)
+		if(savedPandoraLevel == (int)Game_Level.Level_Easy)
 		{
 			pandoraLevel = Game_Level.Level_Easy;//Start with Level1
 		}
-		else if(d1 == (int)Game_Level.Level_Medium)
+		else if(savedPandoraLevel == (int)Game_Level.Level_Medium)
 		{
 			pandoraLevel = Game_Level.Level_Medium;
 		}
@@ -219,12 +219,12 @@ public class PlayerData
 		}
 		
 		//Load Game Level for Theme Pillar
-		int d2 = PlayerPrefs.GetInt(GAME_DIFFICULTY_LEVEL_PILLAR);
-		if(d2 == (int)Game_Level.Level_Easy)
+		int savedPillarLevel = PlayerPrefs.GetInt(GAME_DIFFICULTY_LEVEL_PILLAR);
+		if(savedPillarLevel == (int)Game_Level.Level_Easy)
 		{
 			pillarLevel = Game_Level.Level_Easy;//Start with Level1
 		}
-		else if(d2 == (int)Game_Level.Level_Medium)
+		else if(savedPillarLevel == (int)Game_Level.Level_Medium)
 		{
 			pillarLevel = Game_Level.Level_Medium;
 		}
@@ -318,24 +318,24 @@ public class PlayerData
 			PlayerPrefs.SetFloat(SOUND_VOLUME, soundVolume);
 		}
 		
-		int a = PlayerPrefs.GetInt(PLANE_SELECTED_TYPE);
-		if(a == (int)Plane_Type.Plane_1)
+		int savedPlaneType = PlayerPrefs.GetInt(PLANE_SELECTED_TYPE);
+		if(savedPlaneType == (int)Plane_Type.Plane_1)
 		{
 			curPlaneType = Plane_Type.Plane_1;
 		}
-		else if(a == (int)Plane_Type.Plane_2)
+		else if(savedPlaneType == (int)Plane_Type.Plane_2)
 		{
 			curPlaneType = Plane_Type.Plane_2;
 		}
-		else if(a == (int)Plane_Type.Plane_3)
+		else if(savedPlaneType == (int)Plane_Type.Plane_3)
 		{
 			curPlaneType = Plane_Type.Plane_3;
 		}
-		else if(a == (int)Plane_Type.Plane_4)
+		else if(savedPlaneType == (int)Plane_Type.Plane_4)
 		{
 			curPlaneType = Plane_Type.Plane_4;
 		}
-		else if(a == (int)Plane_Type.Plane_5)
+		else if(savedPlaneType == (int)Plane_Type.Plane_5)
 		{
 			curPlaneType = Plane_Type.Plane_5;
 		}
@@ -414,7 +414,7 @@ public class PlayerData
 	/// </summary>
 	public void Crossed100Meters()
 	{
-		if(showTutorial == 0)
+		if(showTutorial == (int)Show_Tutorial.Tutorial)
 			return;
 		
 		speedChanger++;
@@ -567,8 +567,7 @@ public class PlayerData
 	
 	public void updateCurrentPlane()
 	{
-		int a = (int)curPlaneType;
-		PlayerPrefs.SetInt(PLANE_SELECTED_TYPE, a);
+		PlayerPrefs.SetInt(PLANE_SELECTED_TYPE, (int)curPlaneType);
 		PlayerPrefs.Save();
 	}
 	
@@ -585,14 +584,11 @@ public class PlayerData
 	public void updateScores()
 	{
 	    //Update Game Theme
-		int a = (int)gameTheme;
-		PlayerPrefs.SetInt(GAME_THEME, a);
+		PlayerPrefs.SetInt(GAME_THEME, (int)gameTheme);
 		//Update Game Level
-		int b = (int)pandoraLevel;
-		PlayerPrefs.SetInt(GAME_DIFFICULTY_LEVEL_PANDORA, b);
+		PlayerPrefs.SetInt(GAME_DIFFICULTY_LEVEL_PANDORA, (int)pandoraLevel);
 		//Update Game Level
-		int c = (int)pillarLevel;
-		PlayerPrefs.SetInt(GAME_DIFFICULTY_LEVEL_PILLAR, c);
+		PlayerPrefs.SetInt(GAME_DIFFICULTY_LEVEL_PILLAR, (int)pillarLevel);
 		
 		// A zero or negative distance is stored as 1.
 		curScore.distanceRun = Mathf.RoundToInt(curDistanceCounter);
@@ -683,8 +679,7 @@ public class PlayerData
 		PlayerPrefs.SetInt(LAST_SCORE_6 + COINS, lastScore6.coins);
 		PlayerPrefs.SetInt(LAST_SCORE_6 + BONUS, lastScore6.bonus);
 		
-		int d = (int)curPlaneType;
-		PlayerPrefs.SetInt(PLANE_SELECTED_TYPE, d);
+		PlayerPrefs.SetInt(PLANE_SELECTED_TYPE, (int)curPlaneType);
 		
 		PlayerPrefs.Save();
 		

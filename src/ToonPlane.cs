@@ -666,7 +666,7 @@ public class ToonPlane : MonoBehaviour
             if(colliderObj.GetComponent<ShowTutorial>().tutorialEnds == true)
             {
                 // tutorial finished
-                mPlayerData.updateShowTutorial(1);
+                mPlayerData.updateShowTutorial((int)PlayerData.Show_Tutorial.No_Tutorial);
             }
         }
     }
