@@ -537,9 +537,9 @@ public class ObjectCreator : MonoBehaviour {
 		
 		
 		string randomPath = "";
-		int num = 1;		
+		int setLength = 1;		
 		
-		bool tempBool = false;
+		bool pickFromWholeSet = false;
 		bool beginnerLevelBool = true;
 		
 		
@@ -552,7 +552,7 @@ public class ObjectCreator : MonoBehaviour {
 				mPlayerData.addTunnelOnLevelChange = false;
 				
 				randomPath = Prefab_Path_Pandora_Tunnel_Set;
-				num = lengthPandoraTunnelSet;
+				setLength = lengthPandoraTunnelSet;
 			}
 			else if(mPlayerData.addPowerUpObstacles == true)
 			{					
@@ -561,13 +561,13 @@ public class ObjectCreator : MonoBehaviour {
 				if(lastAutoPlacement < 2)
 				{
 					randomPath = Prefab_Path_Pandora_Auto_Set;
-					num = lengthPandoraAutoSet;
+					setLength = lengthPandoraAutoSet;
 					lastAutoPlacement++;
 				}
 				else
 				{
 					randomPath = Prefab_Path_Pandora_Power_Set;
-					num = lengthPandoraPowerSet;
+					setLength = lengthPandoraPowerSet;
 					lastAutoPlacement = 0;
 				}
 				
@@ -575,13 +575,13 @@ public class ObjectCreator : MonoBehaviour {
 			else if(mPlayerData.showDifficultySet > 0)
 			{
 				randomPath = Prefab_Path_Pandora_Difficult_Set;
-				num = lengthPandoraDifficultSet;
+				setLength = lengthPandoraDifficultSet;
 				mPlayerData.showDifficultySet -= 1;
 			}
 			else
 			{
 				randomPath = Prefab_Path_Pandora_Set;
-				num = lengthPandoraSet;
+				setLength = lengthPandoraSet;
 			}
 			
 			
@@ -593,7 +593,7 @@ public class ObjectCreator : MonoBehaviour {
 				mPlayerData.addTunnelOnLevelChange = false;
 				
 				randomPath = Prefab_Path_Pillar_Tunnel_Set;
-				num = lengthPillarTunnelSet;
+				setLength = lengthPillarTunnelSet;
 			}
 			else if(mPlayerData.addPowerUpObstacles == true)
 			{
@@ -603,26 +603,26 @@ public class ObjectCreator : MonoBehaviour {
 				if(lastAutoPlacement < 2)
 				{
 					randomPath = Prefab_Path_Pillar_Auto_Set;
-					num = lengthPillarAutoSet;
+					setLength = lengthPillarAutoSet;
 					lastAutoPlacement++;
 				}
 				else
 				{
 					randomPath = Prefab_Path_Pillar_Power_Set;
-					num = lengthPillarPowerSet;
+					setLength = lengthPillarPowerSet;
 					lastAutoPlacement = 0;
 				}
 			}
 			else if(mPlayerData.showDifficultySet > 0)
 			{
 				randomPath = Prefab_Path_Pillar_Difficult_Set;
-				num = lengthPillarDifficultSet;
+				setLength = lengthPillarDifficultSet;
 				mPlayerData.showDifficultySet -= 1;
 			}
 			else
 			{
 				randomPath = Prefab_Path_Pillar_Set;
-				num = lengthPillarSet;
+				setLength = lengthPillarSet;
 			}
 		}
 		
@@ -636,12 +636,12 @@ public class ObjectCreator : MonoBehaviour {
 		
 		if(mPlayerData.levelChanger <= 6)
 		{
-			tempBool = false;
+			pickFromWholeSet = false;
 			beginnerLevelBool = true;
 		}
 		else  if(mPlayerData.levelChanger >= 8)
 		{
-			tempBool = false;
+			pickFromWholeSet = false;
 			beginnerLevelBool = false;
 		}
 		
@@ -650,24 +650,24 @@ public class ObjectCreator : MonoBehaviour {
 		mPlayerData.addPowerUpObstacles = false;
 		
 		int randomNum = 1;
-		if(tempBool)
+		if(pickFromWholeSet)
 		{
-			// Random.Range with ints excludes the upper bound; example with num 10: beginner picks
-			// 1 to 5, advanced picks 6 to 10, so prefab files are numbered from 1.
-			randomNum = Random.Range(1,num);
+			// Random.Range with ints excludes the upper bound; example with setLength 10: beginner
+			// picks 1 to 5, advanced picks 6 to 10, so prefab files are numbered from 1.
+			randomNum = Random.Range(1,setLength);
 		}
 		else if(beginnerLevelBool)
 		{
-			randomNum = Random.Range(1,num/2+1);
+			randomNum = Random.Range(1,setLength/2+1);
 		}
 		else
 		{
-			randomNum = Random.Range(num/2+1,num+1);
+			randomNum = Random.Range(setLength/2+1,setLength+1);
 		}
 		
-		if(randomNum > num)
+		if(randomNum > setLength)
 		{
-			randomNum = num;
+			randomNum = setLength;
 		}
 		
 		randomPath += randomNum;
@@ -698,15 +698,15 @@ public class ObjectCreator : MonoBehaviour {
 		
 		if(myPrefab.fixPlacementX == false)
 		{
-			float tempFloat = randomObj.collider.bounds.size.x;
+			float pieceWidth = randomObj.collider.bounds.size.x;
 			
 			// Allowed x spread is 40 minus the piece width; example width 30 gives x in -10 to 10,
 			// and a piece 40 wide or more stays at the start x.
-			float k = m_SideHillOffset*4 - tempFloat;
+			float xSpread = m_SideHillOffset*4 - pieceWidth;
 			
-			if(k > 0)
+			if(xSpread > 0)
 			{
-				nextPlacementPos.x = Random.Range(-k,k);
+				nextPlacementPos.x = Random.Range(-xSpread,xSpread);
 			}
 			
 		}
@@ -719,28 +719,28 @@ public class ObjectCreator : MonoBehaviour {
 		
 		if(myPrefab.powerShield != null)
 		{
-			int itrLoop = 0;
+			int rerolls = 0;
 			
-			int tempRandomNum = Random.Range(0,3);
+			int powerRandomNum = Random.Range(0,3);
 			// Up to three rerolls to avoid repeating the last power type; a repeat is still
 			// possible after that.
-			while (tempRandomNum == lastPowerRandomNum && itrLoop < 3) 
+			while (powerRandomNum == lastPowerRandomNum && rerolls < 3) 
 			{
-				tempRandomNum = Random.Range(0,3);
-				itrLoop++;
+				powerRandomNum = Random.Range(0,3);
+				rerolls++;
 			}
 			
-			lastPowerRandomNum = tempRandomNum;
+			lastPowerRandomNum = powerRandomNum;
 			
 			// Exactly one of shield, magnet and nitrox is left active; all three must be set when
 			// powerShield is set.
-			if(tempRandomNum == 0)
+			if(powerRandomNum == 0)
 			{
 				myPrefab.powerShield.SetActive(true);
 				myPrefab.powerMagnet.SetActive(false);
 				myPrefab.powerNitrox.SetActive(false);
 			}
-			else if(tempRandomNum == 1)
+			else if(powerRandomNum == 1)
 			{
 				myPrefab.powerMagnet.SetActive(true);
 				myPrefab.powerShield.SetActive(false);
@@ -853,8 +853,7 @@ public class ObjectCreator : MonoBehaviour {
 		// zPosOfMyPlacement still advances as if it were placed.
 		if(plane.GetComponent<MyPrefab>().fixPlacementX == false)
 		{
-			float randomNum = Random.Range(-50,50);
-			nextPlacementPos.x = randomNum;
+			nextPlacementPos.x = Random.Range(-50,50);
 			plane.transform.Translate(nextPlacementPos, Space.World);
 		}
 		plane.SetActive(true);
