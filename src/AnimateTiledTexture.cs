@@ -30,7 +30,7 @@ class AnimateTiledTexture : MonoBehaviour
 				index =0;
 			}
 			// build offset
-			Vector2 offset =  new Vector2(((float)index / (float)columns) - index / columns, ((float)(index / columns) / (float)rows));
+			Vector2 offset =  new Vector2(((float)index / columns) - index / columns, ((float)(index / columns) / rows));
 
 			// x is the column fraction and y is the row fraction. With 2x2 tiles, index 3 gives
 			// the offset (0.5, 0.5).

@@ -26,14 +26,10 @@ public class MeshMerger : MonoBehaviour{
 		
 		//"handle mesh data sizes"
 		int numVertices=0;
-		int numNormals=0;
 		int numTriangles=0;
-		int numUVs=0;
 		foreach(MeshFilter mf in meshFilters) {
 			numVertices+=mf.mesh.vertices.Length;
-			numNormals+=mf.mesh.normals.Length;
 			numTriangles+=mf.mesh.triangles.Length;
-			numUVs+=mf.mesh.uv.Length;
 			
 			// If no material is set, the first source renderer's material is used for the whole
 			// merged mesh.

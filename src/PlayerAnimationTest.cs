@@ -10,12 +10,12 @@ public class PlayerAnimationTest : MonoBehaviour
 	/// </summary>
 	public static Rect screenRect(float tx, float ty, float tw, float th)
     {
-        float sw = (tx * Screen.width);
-        float sh = (ty * Screen.height);
-        float sW = (tw * Screen.width);
-        float sH = (th * Screen.height);
+        float x = tx * Screen.width;
+        float y = ty * Screen.height;
+        float width = tw * Screen.width;
+        float height = th * Screen.height;
 
-        return new Rect(sw, sh, sW, sH);
+        return new Rect(x, y, width, height);
     }
 	
 	private float m_playerRunSpeed = 0.75f;

@@ -13,7 +13,7 @@ public class RockExplosion : MonoBehaviour {
 		foreach (Transform child in transform)
 		{
             float tempPower = Random.Range(100, 2000);
-			child.transform.rigidbody.AddExplosionForce(tempPower, child.transform.position + Random.insideUnitSphere * (radius), radius, 3f);
+			child.rigidbody.AddExplosionForce(tempPower, child.position + Random.insideUnitSphere * radius, radius, 3f);
 		}
     }
 }
