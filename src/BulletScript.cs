@@ -34,11 +34,11 @@ public class BulletScript : MonoBehaviour {
 			// Destroy takes effect at the end of the frame, so the rigidbody position can still be
 			// read below.
 			Destroy(mSelfBulletPrefab);
-			Vector3 tempVector = myRigidbody.position;
+			Vector3 explosionPos = myRigidbody.position;
 			// The explosion spawns 0.2 units toward -z from the bullet.
-			tempVector.z-=0.2f;
+			explosionPos.z-=0.2f;
 			
-			GameObject explosionObj = (GameObject)Instantiate(mExplosionPrefab,tempVector,Quaternion.identity);
+			GameObject explosionObj = (GameObject)Instantiate(mExplosionPrefab,explosionPos,Quaternion.identity);
 			
 			explosionObj.SetActive(true);
 			Destroy(colliderObj.gameObject);
@@ -61,10 +61,10 @@ public class BulletScript : MonoBehaviour {
 		if(colliderTag == "Collider1"){
 			
 			Destroy(mSelfBulletPrefab);
-			Vector3 tempVector = myRigidbody.position;
-			tempVector.z-=0.2f;
+			Vector3 explosionPos = myRigidbody.position;
+			explosionPos.z-=0.2f;
 			
-			GameObject explosionObj = (GameObject)Instantiate(mExplosionPrefab,tempVector,Quaternion.identity);
+			GameObject explosionObj = (GameObject)Instantiate(mExplosionPrefab,explosionPos,Quaternion.identity);
 			
 			explosionObj.SetActive(true);
 			Destroy(colliderObj.gameObject);

@@ -12,8 +12,8 @@ public class RockExplosion : MonoBehaviour {
     {
 		foreach (Transform child in transform)
 		{
-            float tempPower = Random.Range(100, 2000);
-			child.rigidbody.AddExplosionForce(tempPower, child.position + Random.insideUnitSphere * radius, radius, 3f);
+            float piecePower = Random.Range(100, 2000);
+			child.rigidbody.AddExplosionForce(piecePower, child.position + Random.insideUnitSphere * radius, radius, 3f);
 		}
     }
 }
